@@ -1,0 +1,8 @@
+namespace LormeNix.BuilderProducts.BusinessLayer.Authentication
+{
+    public interface IAuthenticationService
+    {
+        string GetLegacyApiKey();
+        string GetApiAccessToken();
+    }
+}

@@ -1,0 +1,7 @@
+namespace LormeNix.BuilderProducts.BusinessLayer.Email
+{
+    public interface IEmailService
+	{
+        bool SendEmail(SendEmailRequestDTO sendEmailRequest);
+    }
+}

@@ -1,0 +1,7 @@
+namespace LormeNix.BuilderProducts.BusinessLayer.ProductDetails
+{
+    public interface IProductDetailsService
+    {
+        ProductDetailsDTO GetProductDetails(ProductDetailsRequestDTO productDetailsRequest);
+    }
+}

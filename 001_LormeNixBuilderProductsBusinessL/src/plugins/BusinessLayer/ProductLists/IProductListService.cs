@@ -1,0 +1,9 @@
+namespace LormeNix.BuilderProducts.BusinessLayer.ProductLists
+{
+    public interface IProductListService
+    {
+        ProductListDTO GetProductListDetails(ProductListRequestDTO productListRequest);
+
+        ShareListContentDTO GetShareListContent(ShareListContentRequestDTO shareListContentRequest);
+    }
+}

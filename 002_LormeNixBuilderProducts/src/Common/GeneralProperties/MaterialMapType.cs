@@ -1,0 +1,9 @@
+namespace LormeNix.BuilderProducts.Common.GeneralProperties
+{
+  public enum MaterialMapType : byte
+  {
+    GoTo,
+    CompetitorRef,
+    RelatedProduct
+  }
+}

@@ -1,0 +1,7 @@
+namespace LormeNix.BuilderProducts.Mobile.Business
+{
+    public interface IImageCache
+    {
+        byte[] GetImageData(string url, bool cacheData = true);
+    }
+}
