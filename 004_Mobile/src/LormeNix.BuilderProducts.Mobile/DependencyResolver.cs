@@ -1,4 +1,5 @@
 using Unity;
+using Unity.Lifetime;
 using LormeNix.BuilderProducts.BusinessLayer.Authentication;
 using LormeNix.BuilderProducts.BusinessLayer.Catalog;
 using LormeNix.BuilderProducts.BusinessLayer.Client;
@@ -68,7 +69,7 @@ namespace LormeNix.BuilderProducts.Mobile
 
             var webRequestManager = new WebRequestManager(httpClient);
 
-            webRequestManager.SetDefaultRequestTimeout(timeout: 20000);
+            webRequestManager.SetDefaultRequestTimeout(timeoutInMilliseconds: 20000);
 
             _container.RegisterInstance(typeof(IWebRequestManager), webRequestManager);
         }
@@ -88,10 +89,12 @@ namespace LormeNix.BuilderProducts.Mobile
         /// </summary>
         /// <param name="clientID">Id for the client</param>
         /// <param name="clientVersion">Version of the client</param>
-        public static void RegisterClientOptions(string clientID, string clientVersion = "3.1")
+        /// <param name="password">Password of the client</param>
+        /// <param name="discoveryServiceLocation">Location of the discovery service, null for the default</param>
+        public static void RegisterClientOptions(string clientID, string clientVersion = "3.1", string password = null, string discoveryServiceLocation = null)
         {
             var clientServiceOptions =
-                new ClientServiceOptions(clientID: clientID, clientVersion: clientVersion);
+                new ClientServiceOptions(clientId: clientID, password: password, clientVersion: clientVersion, discoveryServiceLocation: discoveryServiceLocation);
 
             _container.RegisterInstance(clientServiceOptions);
         }

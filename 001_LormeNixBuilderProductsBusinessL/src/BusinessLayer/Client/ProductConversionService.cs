@@ -27,7 +27,32 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 
         public ProductConversionDTO FindProductConversion(ProductConversionRequestDTO productConversionRequest)
         {
-            throw new NotImplementedException();
+            if (productConversionRequest == null) throw new ArgumentNullException(nameof(productConversionRequest));
+
+            ProductConversionDTO productConversion = null;
+
+            var serviceInformation = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = _serviceName, Version = _serviceVersion });
+
+            if (serviceInformation != null)
+            {
+                var accessToken = _authenticationService.GetApiAccessToken();
+
+                if (!string.IsNullOrWhiteSpace(accessToken))
+                {
+                    var authorization = new AuthenticationHeaderValue("Bearer", accessToken);
+                    var uri = $"{serviceInformation.BaseUrl}{ _conversionRoute}{_webRequestManager.CreateInputQuery(productConversionRequest)}";
+
+                    var response = _webRequestManager.Get(uri, authorization);
+
+                    if (response?.IsSuccessStatusCode == true)
+                    {
+                        var content = response.Content.ReadAsStringAsync().Result.Trim('"');
+                        productConversion = JsonConvert.DeserializeObject<ProductConversionDTO>(content);
+                    }
+                }
+            }
+
+            return productConversion;
         }
 
         public DualSpecificationDTO GetDualSpecification(DualSpecificationRequestDTO dualSpecificationRequest)

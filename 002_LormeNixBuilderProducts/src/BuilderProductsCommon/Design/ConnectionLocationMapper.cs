@@ -22,14 +22,14 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.None,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined
+                        ConnectionLocation.None
                     }
                 },
                 {
                     MaterialCategoryType.Angles,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.EdgeMountedWithAnchorBoltsInCompression,
                         ConnectionLocation.FlushMounted,
                         ConnectionLocation.AngleMounted,
@@ -45,7 +45,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.CapsAndBases,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.Base,
                         ConnectionLocation.FlushMounted,
                         ConnectionLocation.Vertical
@@ -55,7 +55,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.CapAndPost,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.Base
                     }
                 },
@@ -63,7 +63,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.ConcreteAndMasonry,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.Base,
                         ConnectionLocation.Sill,
                         ConnectionLocation.FlushMounted,
@@ -81,7 +81,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.Fasteners,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.AngleMounted
                     }
                 },
@@ -89,7 +89,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.GeneralHardware,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.EdgeMountedWithAnchorBoltsInCompression,
                         ConnectionLocation.ConnectorToConnector,
                         ConnectionLocation.Header,
@@ -124,7 +124,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.Hangers,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.SupportWall,
                         ConnectionLocation.CarryingBeam,
                         ConnectionLocation.Hanging,
@@ -149,7 +149,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.Holdowns,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.Center,
                         ConnectionLocation.FlushMounted,
                         ConnectionLocation.AngleMounted,
@@ -164,7 +164,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.Straps,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.Base,
                         ConnectionLocation.EdgeMounted,
                         ConnectionLocation.FlatMounted,
@@ -192,7 +192,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.TrussAndRafterTiedowns,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.BottomPlateWCapOrPost,
                         ConnectionLocation.EdgeMountedWithAnchorBoltsInCompression,
                         ConnectionLocation.FlatMountedInCompression,
@@ -216,7 +216,7 @@ namespace LormeNix.BuilderProducts.Common.Design
                     MaterialCategoryType.WallBracing,
                     new List<ConnectionLocation>
                     {
-                        ConnectionLocation.Undefined,
+                        ConnectionLocation.None,
                         ConnectionLocation.Roof,
                         ConnectionLocation.WindowOrDoorOpening
                     }

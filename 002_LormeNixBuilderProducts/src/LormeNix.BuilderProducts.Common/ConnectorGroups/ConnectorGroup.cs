@@ -49,6 +49,10 @@ namespace LormeNix.BuilderProducts.Common.ConnectorGroups
         ManufacturedHousing,
 
         [Display(Name = "Lateral Systems")]
-        LateralSystems
+        LateralSystems,
+
+        Unknown,
+
+        InspectionClips
     }
 }

@@ -49,7 +49,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
             else {
                 // valueInM / {number of m in ___} * {number of ___ in 1 m}
                 // B = A * (A / M) * (M / B)
-                return indexFrom != indexTo ? (val / Unit_Conversion_Factors[indexFrom]) * Unit_Conversion_Factors[indexTo] : val;
+                return unitFrom != unitTo ? (val / Unit_Conversion_Factors[(int)unitFrom]) * Unit_Conversion_Factors[indexTo] : val;
             }
         }
 

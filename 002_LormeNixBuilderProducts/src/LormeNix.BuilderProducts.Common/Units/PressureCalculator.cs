@@ -2,13 +2,13 @@ namespace LormeNix.BuilderProducts.Common.Units {
     public sealed class PressureCalculator : UnitCalculator {
         public override int DefaultInputUnitIndex {
             get {
-                return (int)PressureUnit.PoundsPerInchSquared;
+                return (int)PressureUnit.lb_in2;
             }
         }
 
         public override int DefaultDisplayUnitIndex {
             get {
-                return (int)PressureUnit.PoundsPerInchSquared;
+                return (int)PressureUnit.lb_in2;
             }
         }
 

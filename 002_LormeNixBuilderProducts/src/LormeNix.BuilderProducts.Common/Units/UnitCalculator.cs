@@ -51,7 +51,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
         public virtual string ParseUnitDisplayString(string numberIn, ref string label) {
             if (numberIn.Contains("lbs"))
                 numberIn = numberIn.Replace("lbs", "lb");
-            numberIn = numberIn.TrimEnd(label.ToCharArray());
+            numberIn = numberIn.EndsWith(label) ? numberIn.Remove(numberIn.Length - label.Length) : numberIn.TrimEnd(label.ToCharArray());
             return numberIn.TrimEnd(Array.Empty<char>());
         }
     }

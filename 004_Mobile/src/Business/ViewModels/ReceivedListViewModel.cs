@@ -7,7 +7,6 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
     using LormeNix.BuilderProducts.BusinessLayer.ProductImages;
     using LormeNix.BuilderProducts.BusinessLayer.ProductLists;
     using LormeNix.BuilderProducts.BusinessLayer.Reporting;
-    using LormeNix.BuilderProducts.Common.Enums;
     using LormeNix.BuilderProducts.Mobile.Business;
     using LormeNix.BuilderProducts.Mobile.ViewModels.Items;
 

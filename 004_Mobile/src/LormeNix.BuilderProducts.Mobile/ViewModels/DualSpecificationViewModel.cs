@@ -78,6 +78,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
             set
             {
                 _userDataManager.SelectedMaterialSpecies = value;
+                _fastenerScheduleCompareItems.ForEach(x => x.FilterLoadComparisonsBySpecies(value));
             }
         }
 
@@ -134,7 +135,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
                 _fastenerScheduleCompareItems = detailsDTO.ScheduleComparisons.Select(x =>
                 {
-                    return new FastenerScheduleCompareItem(dto: x);
+                    return new FastenerScheduleCompareItem(x, SelectedMaterialSpecies);
                 }).ToList();
 
                 DualSpecRetrieved?.Invoke(this, EventArgs.Empty);
@@ -168,7 +169,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
             var imageResults = _productImageService.GetProductImages(imageRequestDTO);
             var smallUri = imageResults?.FirstOrDefault()?.SmallUri?.AbsoluteUri;
 
-            var imageData = _imageCache.GetImageData(uriString: smallUri);
+            var imageData = _imageCache.GetImageData(url: smallUri);
 
             return (specResult, imageData);
         }

@@ -128,10 +128,10 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
         {
             List<ConnectorGroupItem> connectorGroups = null;
 
-            IEnumerable<GroupImageDTO> groupImages = _productImageService.GetGroupImages()?.Where(x => x.Group == ConnectorGroup.MT ||
-                                                                                                       x.Group == ConnectorGroup.WP ||
-                                                                                                       x.Group == ConnectorGroup.JH ||
-                                                                                                       x.Group == ConnectorGroup.GN);
+            IEnumerable<GroupImageDTO> groupImages = _productImageService.GetGroupImages()?.Where(x => x.Group == ConnectorGroup.PlatedTruss ||
+                                                                                                       x.Group == ConnectorGroup.GlulamBeamConnectors ||
+                                                                                                       x.Group == ConnectorGroup.Hangers ||
+                                                                                                       x.Group == ConnectorGroup.GeneralHardware);
             if (groupImages != null)
             {
                 connectorGroups = new List<ConnectorGroupItem>();
@@ -154,8 +154,8 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
             ProductSearchRequestDTO productSearchRequestDTO = new ProductSearchRequestDTO
             {
                 SearchTerm = string.Empty,
-                SelectedSearchTermType = SearchTermType.All,
-                SelectedSort = SortOption.Unsorted,
+                SelectedSearchTermType = SearchTermType.ProductNameOrReferenceName,
+                SelectedSort = SortOption.Featured,
                 ItemsPerPage = 10,
                 Page = 0,
                 Region = _userDataManager.DesignRegion

@@ -2,7 +2,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Design
 {
   public sealed class HangerDesignScheduleDTO
   {
-    public HangerDesignScheduleDTO(string headerTopFastenerName, int headerTopFastenerCount, string headerFaceFastenerName, int headerFaceFastenerCount, string joistFastenerName, int joistFastenerCount, float downloadCapcity, float upliftCapacity)
+    public HangerDesignScheduleDTO(string headerTopFastenerName, int headerTopFastenerCount, string headerFaceFastenerName, int headerFaceFastenerCount, string joistFastenerName, int joistFastenerCount, float downloadCapacity, float upliftCapacity)
     {
       HeaderTopFastenerName = headerTopFastenerName;
       HeaderTopFastenerCount = headerTopFastenerCount;
@@ -10,7 +10,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Design
       HeaderFaceFastenerCount = headerFaceFastenerCount;
       JoistFastenerName = joistFastenerName;
       JoistFastenerCount = joistFastenerCount;
-      DownloadCapacity = downloadCapcity;
+      DownloadCapacity = downloadCapacity;
       UpliftCapacity = upliftCapacity;
     }
 

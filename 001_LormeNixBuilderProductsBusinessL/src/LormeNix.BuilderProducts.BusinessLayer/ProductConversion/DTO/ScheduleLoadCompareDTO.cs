@@ -4,14 +4,14 @@ namespace LormeNix.BuilderProducts.BusinessLayer.ProductConversion
 {
   public sealed class ScheduleLoadCompareDTO
   {
-    public ScheduleLoadCompareDTO(string woodSpecies, LoadMaterial loadMaterial, string loadDirection, LoadDirection loadDirectionType, string loadDuration, LoadDurationFactor durationFactor, float? loadValue, float? competitorLoadValue, string loadValueDifference, string loadPercentDifference, int comparison)
+    public ScheduleLoadCompareDTO(string woodSpecies, LoadMaterial loadMaterial, string loadDirection, LoadDirection loadDirectionType, string loadDuration, LoadDurationFactor loadDurationFactor, float? loadValue, float? competitorLoadValue, string loadValueDifference, string loadPercentDifference, int comparison)
     {
       WoodSpecies = woodSpecies;
       LoadMaterial = loadMaterial;
       LoadDirection = loadDirection;
       LoadDirectionType = loadDirectionType;
       LoadDuration = loadDuration;
-      LoadDurationFactor = durationFactor;
+      LoadDurationFactor = loadDurationFactor;
       LoadValue = loadValue;
       CompetitorLoadValue = competitorLoadValue;
       LoadValueDifference = loadValueDifference;

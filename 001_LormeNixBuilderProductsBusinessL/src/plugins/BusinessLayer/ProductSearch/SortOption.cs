@@ -18,6 +18,10 @@ namespace LormeNix.BuilderProducts.BusinessLayer.ProductSearch
 
 		[Display(Name = "MSRP:  High to Low")]
 		MsrpDescending,
+
+		Available,
+
+		Unavailable,
 		#endregion
     }
 }

@@ -22,5 +22,16 @@ namespace LormeNix.BuilderProducts.Common.LoadProperties
         /// measured from the edge of the wood member to the first bolt.
         /// </summary>
         EdgeDistance,
+        Standard,
+        ShearWall,
+        RoofConnectors,
+        FloorConnectors,
+        MomentFrameConnectors,
+        TrussTieDownConnectors,
+        HoldDowns,
+        WallConnectors,
+        MomentFrames,
+        ShearPanels,
+        SplicingConnectors,
     }
 }

@@ -231,7 +231,7 @@ namespace LormeNix.BuilderProducts.Mobile.Business
             {
                 if (existingEntry.Quantity < _maxQuantity)
                 {
-                    existingEntry.Quantity++;
+                    existingEntry.Quantity = Math.Min(existingEntry.Quantity + quantity, _maxQuantity);
                     SaveData();
                     MaterialAddedToMyList?.Invoke(
                         this,
@@ -240,9 +240,9 @@ namespace LormeNix.BuilderProducts.Mobile.Business
             }
             else if (_myListEntryModels.Count < _maxMyListEntries)
             {
-                _myListEntryModels.Add(new MyListEntryModel(materialID, quantity));
+                _myListEntryModels.Add(new MyListEntryModel(materialID, Math.Min(quantity, _maxQuantity)));
                 SaveData();
-                MaterialAddedToMyList?.Invoke(this, new MyListEntryEventArgs(materialID, quantity));
+                MaterialAddedToMyList?.Invoke(this, new MyListEntryEventArgs(materialID, Math.Min(quantity, _maxQuantity)));
             }
         }
 

@@ -83,7 +83,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels.Items
                                                 {
                                                     switch (x)
                                                     {
-                                                        case ConnectorGroup.NoGroup:
+                                                        case ConnectorGroup.None:
                                                         case ConnectorGroup.Unknown: return false;
                                                         default: return x != ConnectorGroup.InspectionClips;
                                                     };
@@ -181,6 +181,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels.Items
                 {
                     _selectedConnectorGroupOption = value;
                     _productSearchInput.SelectedConnectorGroup = _connectorGroupOptions[value].Value;
+                    _productSearchInput.SelectedConnectorSubgroup = null;
 
                     UpdateConnectorSubgroupOptions();
                     ConnectorGroupChanged?.Invoke(this, EventArgs.Empty);
@@ -203,8 +204,8 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels.Items
 
         public void Reset()
         {
-            _productSearchInput.SelectedSearchTermType = SearchTermType.LineNumber;
-            _productSearchInput.SelectedSort = SortOption.None;
+            _productSearchInput.SelectedSearchTermType = SearchTermType.ProductNameOrReferenceName;
+            _productSearchInput.SelectedSort = SortOption.Featured;
             _productSearchInput.SelectedFinish = null;
             _productSearchInput.SelectedConnectorGroup = null;
             _productSearchInput.SelectedConnectorSubgroup = null;
@@ -230,7 +231,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels.Items
             {
                 foreach (var connectorSubgroup in _connectorGroupMapper.GetConnectorSubgroups(_connectorGroupOptions[_selectedConnectorGroupOption].Value!.Value))
                 {
-                    if (connectorSubgroup != ConnectorSubgroup.NoSubgroup)
+                    if (connectorSubgroup != ConnectorSubgroup.None)
                     {
                         _connectorSubgroupOptions.Add(new KeyValuePair<string, ConnectorSubgroup?>(_connectorGroupMapper.GetConnectorSubgroupDisplayName(connectorSubgroup), connectorSubgroup));
                     }
