@@ -245,13 +245,13 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
         {
             LinearLayout linearLayout1 = new LinearLayout(Context);
             linearLayout1.Orientation = Orientation.Horizontal;
-            linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.BlueConnectors));
-            linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.TimberConnectors));
+            linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.PlatedTruss));
+            linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GlulamBeamConnectors));
             _groupsLayout.AddView(linearLayout1, 0);
             LinearLayout linearLayout2 = new LinearLayout(Context);
             linearLayout2.Orientation = Orientation.Horizontal;
-            linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.Remodel));
-            linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.PlateTrusses));
+            linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.Hangers));
+            linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GeneralHardware));
             _groupsLayout.AddView(linearLayout2, 1);
             _seeMoreGroupsButton.Click += delegate
             {

@@ -81,7 +81,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                 case Common.GeneralProperties.DesignRegion.US:
                     _usRadioButton.Checked = true;
                     break;
-                case Common.GeneralProperties.DesignRegion.CAN:
+                case Common.GeneralProperties.DesignRegion.Canada:
                     _canadaRadioButton.Checked = true;
                     break;
             }
@@ -204,7 +204,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             }
             else if (_canadaRadioButton!.Checked)
             {
-                _userDataManager.DesignRegion = Common.GeneralProperties.DesignRegion.CAN;
+                _userDataManager.DesignRegion = Common.GeneralProperties.DesignRegion.Canada;
             }
 
             ContinueButtonClicked?.Invoke(this, EventArgs.Empty);

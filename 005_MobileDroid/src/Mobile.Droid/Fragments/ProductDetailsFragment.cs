@@ -1,6 +1,7 @@
 namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 {
     using Android.App;
+    using Android.Content;
     using Android.Content.PM;
     using Android.Graphics;
     using Android.OS;

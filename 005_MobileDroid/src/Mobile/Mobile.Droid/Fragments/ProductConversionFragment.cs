@@ -9,12 +9,8 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using LormeNix.BuilderProducts.BusinessLayer;
-using LormeNix.BuilderProducts.BusinessLayer.BusinessTypes;
-using LormeNix.BuilderProducts.Common.DataTypes;
 using LormeNix.BuilderProducts.Mobile.Business;
-using LormeNix.BuilderProducts.Mobile.Core;
 using LormeNix.BuilderProducts.Mobile.Droid.Adapters;
-using LormeNix.BuilderProducts.Mobile.Droid.Controls;
 using LormeNix.BuilderProducts.Mobile.ViewModels;
 using LormeNix.BuilderProducts.Mobile.ViewModels.Items;
 using Newtonsoft.Json;
@@ -222,13 +218,13 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         private void _historySuggestionsListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var possibleTextView = e.View.FindViewById(Resource.Id.previoussearch_value) as TextView;
+            var possibleTextView = e.View.FindViewById(Resource.Id.historyNameTextView) as TextView;
             if (possibleTextView != null)
             {
                 Search(possibleTextView.Text);
                 return;
             }
-            var possibleSuggestionTextView = e.View.FindViewById(Resource.Id.searchsuggestion_value) as TextView;
+            var possibleSuggestionTextView = e.View.FindViewById(Resource.Id.suggestionNameTextView) as TextView;
             if (possibleSuggestionTextView != null)
             {
                 Search(possibleSuggestionTextView.Text);

@@ -1,4 +1,3 @@
-using Android.Appwidget;
 using Android.Net;
 using System;
 using System.Collections.Generic;
@@ -15,8 +14,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics.Drawables;
 using LormeNix.BuilderProducts.Mobile.Business;
-using Android.Locations;
-using Android.Media;
 using Android.Support.Design.Widget;
 
 namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using System.Linq;
 using LormeNix.BuilderProducts.BusinessLayer.ProductSearch;
-using LormeNix.BuilderProducts.BusinessLayer.RefData;
 using LormeNix.BuilderProducts.Mobile.ViewModels.Items;
 
 namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments

@@ -6,7 +6,6 @@ using Android.Text;
 using Android.Text.Method;
 using Android.Views;
 using Android.Widget;
-using LormeNix.BuilderProducts.Mobile.Commands;
 using LormeNix.BuilderProducts.Mobile.Droid.Adapters;
 using LormeNix.BuilderProducts.Mobile.ViewModels;
 using LormeNix.BuilderProducts.Mobile.ViewModels.Items;

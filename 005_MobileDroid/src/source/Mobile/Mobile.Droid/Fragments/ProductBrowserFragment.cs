@@ -323,7 +323,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             _initalSearchText = value;
 
             var productSearchReqDTO = _productBrowserViewModel.GetCopyOfSearchRefinements();
-            productSearchReqDTO.SelectedSearchTermType = SearchTermType.Text;
+            productSearchReqDTO.SelectedSearchTermType = SearchTermType.ProductNameOrReferenceName;
 
             _productBrowserViewModel.ApplySearchRefinements(productSearchReqDTO);
 
@@ -421,14 +421,14 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         private void _historySuggestionsListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var historyTextView = e.View.FindViewById(Resource.Id.HistoryEntryText) as TextView;
+            var historyTextView = e.View.FindViewById(Resource.Id.historyNameTextView) as TextView;
             if (historyTextView != null)
             {
                 Search(historyTextView.Text);
                 return;
             }
 
-            var suggestionTextView = e.View.FindViewById(Resource.Id.SuggestionText) as TextView;
+            var suggestionTextView = e.View.FindViewById(Resource.Id.suggestionNameTextView) as TextView;
             if (suggestionTextView != null)
             {
                 Search(suggestionTextView.Text);
