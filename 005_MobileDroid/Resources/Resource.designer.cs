@@ -500,12 +500,60 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
 			// aapt resource value: 0x7F07008D
 			public const int viewPager = 2131165325;
 
-			// aapt resource value: 0x7F07008E
-			public const int viewpagerOnboardingTour = 2131165326;
-
 			// aapt resource value: 0x7F07008F
 			public const int websiteText = 2131165327;
 
+			// aapt resource value: 0x7F070090
+			public const int aboutTab = 2131165328;
+			
+			// aapt resource value: 0x7F070091
+			public const int action_add_to_list = 2131165329;
+			
+			// aapt resource value: 0x7F070092
+			public const int action_apply = 2131165330;
+			
+			// aapt resource value: 0x7F070093
+			public const int action_cancel = 2131165331;
+			
+			// aapt resource value: 0x7F070094
+			public const int action_clear = 2131165332;
+			
+			// aapt resource value: 0x7F070095
+			public const int action_print = 2131165333;
+			
+			// aapt resource value: 0x7F070096
+			public const int action_refine = 2131165334;
+			
+			// aapt resource value: 0x7F070097
+			public const int action_reset = 2131165335;
+			
+			// aapt resource value: 0x7F070098
+			public const int action_send = 2131165336;
+			
+			// aapt resource value: 0x7F070099
+			public const int action_share = 2131165337;
+			
+			// aapt resource value: 0x7F07009A
+			public const int browserTab = 2131165338;
+			
+			// aapt resource value: 0x7F07009B
+			public const int conversionTab = 2131165339;
+			
+			// aapt resource value: 0x7F07009C
+			public const int fragmentContainer = 2131165340;
+			
+			// aapt resource value: 0x7F07009D
+			public const int homeTab = 2131165341;
+			
+			// aapt resource value: 0x7F07009E
+			public const int myListTab = 2131165342;
+			
+			// aapt resource value: 0x7F07009F
+			public const int refinementsBadge = 2131165343;
+			
+			// aapt resource value: 0x7F0700A0
+			public const int tabBar = 2131165344;
+			
 			private Id()
 			{
 			}
@@ -598,6 +646,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
 			// aapt resource value: 0x7F09001B
 			public const int view_SimpleSpinnerItemLeftPaddingItem = 2131296283;
 
+			// aapt resource value: 0x7F09001C
+			public const int activity_main = 2131296284;
+			
 			private Layout()
 			{
 			}
@@ -618,6 +669,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
 			// aapt resource value: 0x7F0A0003
 			public const int my_list_list_edit_properties = 2131361795;
 
+			// aapt resource value: 0x7F0A0004
+			public const int menu_main = 2131361796;
+			
 			private Menu()
 			{
 			}

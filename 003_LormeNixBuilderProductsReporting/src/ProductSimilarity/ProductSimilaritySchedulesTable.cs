@@ -167,6 +167,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductSimilarity
 				}
 			}
 
+			_schedulesHasDataSubBand.Visible = true;
 			_schedulesNoLoadsSubBand.Visible = false;
 		}
 

@@ -190,7 +190,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductComparison
                 this._speciesDisplayLabel.Text = _speciesDisplayLabelText + this._reportModel.MaterialSpeciesFilter;
             }
 
-            if (this._reportModel.Region == Common.GeneralProperties.DesignRegion.BC)
+            if (this._reportModel.Region == Common.GeneralProperties.DesignRegion.US)
             {
                 this._loadAbove100Label.Text = _160PercentLabel;
                 this._loadsLabel.Text = _allowableLoadsLabel;
@@ -243,7 +243,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductComparison
                         row[_referenceLoad100ColumnName] = loadItem.ReferenceLoad100;
                         row[_difference100ColumnName] = loadItem.Difference100;
 
-                        if (this._reportModel.Region == Common.GeneralProperties.DesignRegion.BC)
+                        if (this._reportModel.Region == Common.GeneralProperties.DesignRegion.US)
                         {
                             row[_loadAbove100ColumnName] = loadItem.Load160;
                             row[_referenceLoadAbove100ColumnName] = loadItem.ReferenceLoad160;

@@ -20,17 +20,17 @@ namespace LormeNix.BuilderProducts.Reporting.ProductComparison
             new Dictionary<DesignRegion, HashSet<LoadDurationFactor>>
             {
                 {
-                    DesignRegion.BC, new HashSet<LoadDurationFactor>
+                    DesignRegion.US, new HashSet<LoadDurationFactor>
                     {
-                        LoadDurationFactor.D100,
-                        LoadDurationFactor.SL160
+                        LoadDurationFactor._100,
+                        LoadDurationFactor._160
                     }
                 },
                 {
-                    DesignRegion.TPI, new HashSet<LoadDurationFactor>
+                    DesignRegion.Canada, new HashSet<LoadDurationFactor>
                     {
-                        LoadDurationFactor.D100,
-                        LoadDurationFactor.SL115
+                        LoadDurationFactor._100,
+                        LoadDurationFactor._115
                     }
                 }
             };

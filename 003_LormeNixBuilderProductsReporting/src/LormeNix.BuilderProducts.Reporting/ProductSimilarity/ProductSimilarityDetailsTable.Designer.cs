@@ -1,4 +1,3 @@
-using DevExpress.XtraPrinting.BarCode;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 namespace LormeNix.BuilderProducts.Reporting.ProductSimilarity {

@@ -321,6 +321,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductInstallation
           return;
         }
       }
+      _schedulesHasDataSubBand.Visible = true;
       _schedulesNoLoadsSubBand.Visible = false;
     }
 

@@ -154,6 +154,10 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             _historySuggestionsListView = _homeView.FindViewById(Resource.Id.historySuggestionsListView) as ListView;
             _groupsLayout = _homeView.FindViewById(Resource.Id.groupsLayout) as LinearLayout;
             _seeMoreGroupsButton = _homeView.FindViewById(Resource.Id.seeMoreGroupsButton) as Button;
+            _seeMoreGroupsButton.Click += delegate
+            {
+                NavigateToProductBrowser();
+            };
             _groupImageProgress = _homeView.FindViewById(Resource.Id.groupImagesProgress) as ProgressBar;
             _groupStatusTextView = _homeView.FindViewById(Resource.Id.groupStatusTextView) as TextView;
             _groupRetryButton = _homeView.FindViewById(Resource.Id.groupRetryButton) as Button;
@@ -243,6 +247,10 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         private void SetupGroupTiles(ViewGroup viewGroup)
         {
+            while (_groupsLayout.ChildCount > 1)
+            {
+                _groupsLayout.RemoveView(_groupsLayout.GetChildAt(0));
+            }
             LinearLayout linearLayout1 = new LinearLayout(Context);
             linearLayout1.Orientation = Orientation.Horizontal;
             linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.PlatedTruss));
@@ -253,10 +261,6 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.Hangers));
             linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GeneralHardware));
             _groupsLayout.AddView(linearLayout2, 1);
-            _seeMoreGroupsButton.Click += delegate
-            {
-                NavigateToProductBrowser();
-            };
         }
 
         private View CreateGroupTile(ViewGroup viewGroup, ConnectorGroup type)

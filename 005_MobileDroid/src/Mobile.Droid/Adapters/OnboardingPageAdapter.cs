@@ -31,7 +31,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
 
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object view)
         {
-            container.FindViewById<ViewPager>(Resource.Id.viewpagerOnboardingTour).RemoveView(view as View);
+            container.RemoveView((View)view);
         }
     }
 }

@@ -207,6 +207,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             {
                 _imagesLayout.RemoveAllViews();
                 _detailsLayout.RemoveAllViews();
+                _productHeader.RemoveAllViews();
+                _catalogPagesLayout.RemoveAllViews();
+                _drawingsCardsLayout.RemoveAllViews();
 
                 var subGroupTextView = new TextView(Context)
                 {

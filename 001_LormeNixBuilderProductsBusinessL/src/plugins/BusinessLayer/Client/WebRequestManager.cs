@@ -102,15 +102,13 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 			int retryCount = 0;
 			HttpResponseMessage result = null;
 
-			_httpClient.DefaultRequestHeaders.Authorization = authenticationHeader;
-
 			do
 			{
 				var cts = new CancellationTokenSource(timeout);
 
 				try
 				{
-					result = _httpClient.GetAsync(requestUri, cts.Token).Result;
+					result = _httpClient.SendAsync(new HttpRequestMessage(HttpMethod.Get, requestUri) { Headers = { Authorization = authenticationHeader } }, cts.Token).Result;
 				}
 				catch (Exception exception)
 				{
@@ -125,8 +123,6 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 				}
 
 			} while (result == null && retryCount <= tempMaxRetries);
-
-			_httpClient.DefaultRequestHeaders.Authorization = null;
 
 			return result;
 		}
@@ -149,15 +145,13 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 			int retryCount = 0;
 			HttpResponseMessage result = null;
 
-			_httpClient.DefaultRequestHeaders.Authorization = authenticationHeader;
-
 			do
 			{
 				var cts = new CancellationTokenSource(timeout);
 
 				try
 				{
-					result = _httpClient.PostAsync(requestUri, content, cts.Token).Result;
+					result = _httpClient.SendAsync(new HttpRequestMessage(HttpMethod.Post, requestUri) { Content = content, Headers = { Authorization = authenticationHeader } }, cts.Token).Result;
 				}
 				catch (Exception exception)
 				{
@@ -172,8 +166,6 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 				}
 
 			} while (result == null && retryCount <= tempMaxRetries);
-
-			_httpClient.DefaultRequestHeaders.Authorization = null;
 
 			return result;
         }

@@ -406,6 +406,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductDetails
                 }
             }
 
+            _schedulesHasDataSubBand.Visible = true;
             _schedulesNoLoadsSubBand.Visible = false;
         }
 

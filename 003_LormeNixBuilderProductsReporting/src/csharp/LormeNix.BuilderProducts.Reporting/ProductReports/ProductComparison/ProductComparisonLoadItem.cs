@@ -16,9 +16,9 @@ namespace LormeNix.BuilderProducts.Reporting.ProductComparison
 			}
 
 			// Load DTOs
-			ScheduleLoadCompareDTO primaryLoad100 = loadCompareDTOs.SingleOrDefault(x => x.LoadDurationFactor == LoadDurationFactor.Snow);
-			ScheduleLoadCompareDTO primaryLoad115 = loadCompareDTOs.SingleOrDefault(x => x.LoadDurationFactor == LoadDurationFactor.WindAndEarthquake);
-			ScheduleLoadCompareDTO primaryLoad160 = loadCompareDTOs.SingleOrDefault(x => x.LoadDurationFactor == LoadDurationFactor.Wind);
+			ScheduleLoadCompareDTO primaryLoad100 = loadCompareDTOs.SingleOrDefault(x => x.LoadDurationFactor == LoadDurationFactor._100);
+			ScheduleLoadCompareDTO primaryLoad115 = loadCompareDTOs.SingleOrDefault(x => x.LoadDurationFactor == LoadDurationFactor._115);
+			ScheduleLoadCompareDTO primaryLoad160 = loadCompareDTOs.SingleOrDefault(x => x.LoadDurationFactor == LoadDurationFactor._160);
 
 			// Load properties
 			Species = loadCompareDTOs.Select(x => x.WoodSpecies).Distinct(StringComparer.CurrentCultureIgnoreCase).SingleOrDefault();

@@ -116,6 +116,8 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                     0, _dualSpecificationViewModel.ProductImage.Length));
             }
 
+            _certLayout.RemoveAllViews();
+            _referenceCertLayout.RemoveAllViews();
             var certs = _dualSpecificationViewModel.Connector?.Certifications ?? Enumerable.Empty<CertificationItem>();
             for (int i = 0; i < certs.Count(); i++)
             {

@@ -109,7 +109,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             {
                 SetSpinnerSelection(_groupSpinner, _searchInputItem.SelectedConnectorGroupOption);
 
-                _clearSubgroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
+                _clearGroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
                     ? ViewStates.Gone
                     : ViewStates.Visible;
 
@@ -133,7 +133,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
             SetSpinnerSelection(_groupSpinner, _searchInputItem.SelectedConnectorGroupOption);
 
-            _clearSubgroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
+            _clearGroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
                 ? ViewStates.Gone
                 : ViewStates.Visible;
 
@@ -233,7 +233,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
             SetSpinnerSelection(_groupSpinner, _searchInputItem.SelectedConnectorGroupOption);
 
-            _clearSubgroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
+            _clearGroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
                 ? ViewStates.Gone
                 : ViewStates.Visible;
 
@@ -479,7 +479,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
             SetSpinnerSelection(_groupSpinner, _searchInputItem.SelectedConnectorGroupOption);
 
-            _clearSubgroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
+            _clearGroupButton.Visibility = _searchInputItem.SelectedConnectorGroupOption == 0
                 ? ViewStates.Gone
                 : ViewStates.Visible;
 
