@@ -1,0 +1,44 @@
+using System.Linq;
+using Android.App;
+using Android.Widget;
+using LormeNix.BuilderProducts.Common.GeneralProperties;
+using Xunit;
+
+namespace LormeNix.BuilderProducts.Tests.Droid
+{
+    [Collection(nameof(Device))]
+    public class StartTests
+    {
+        [Fact]
+        public void FirstLaunchOnboardsWithTheChosenRegion()
+        {
+            Device.Launch(firstLaunch: true);
+            Assert.Null(Device.Find<EditText>("searchTextView"));
+
+            for (int page = 1; page < 4; page++)
+            {
+                Host.Tap(Device.Find<Button>("nextButton"));
+            }
+            Assert.Equal("4/4", Device.Find<TextView>("pageCountText").Text);
+            Host.Tap(Device.Find<RadioButton>("canadaRadioButton"));
+            Assert.Equal("Finish", Device.Find<Button>("nextButton").Text);
+            Host.Tap(Device.Find<Button>("nextButton"));
+
+            Assert.NotNull(Device.Find<EditText>("searchTextView"));
+            Assert.Null(Device.Find<Button>("nextButton"));
+            Assert.Equal(DesignRegion.Canada, Device.UserData.DesignRegion);
+            Assert.False(Device.UserData.FirstLaunch);
+            Assert.Empty(Host.Crashes);
+        }
+
+        [Fact]
+        public void LaterLaunchGoesStraightHome()
+        {
+            Device.Launch();
+
+            Assert.NotNull(Device.Find<EditText>("searchTextView"));
+            Assert.Null(Device.Find<Button>("nextButton"));
+            Assert.Empty(Host.Crashes);
+        }
+    }
+}
