@@ -42,11 +42,15 @@ namespace LormeNix.BuilderProducts.Tests.Droid
         }
 
         /// <summary>The shown view with this id on the screen (the dialog on top first), else null.</summary>
-        public static T Find<T>(string id) where T : View
+        public static T Find<T>(string id) where T : View => FindAll<T>(id).FirstOrDefault();
+
+        /// <summary>The shown views with this id on the screen (the dialog on top first), or inside the shown view with the id within.</summary>
+        public static List<T> FindAll<T>(string id, string within = null) where T : View
         {
             int viewId = Host.IdOf(id) ?? throw new ArgumentException(id);
-            return Host.Run(() => Shown(Host.CurrentDialog?.Window.DecorView).Concat(Shown(Host.CurrentActivity.Window.DecorView))
-                .OfType<T>().FirstOrDefault(x => x.Id == viewId));
+            View root = within == null ? null : Find<View>(within);
+            return Host.Run(() => (within != null ? Shown(root) : Shown(Host.CurrentDialog?.Window.DecorView).Concat(Shown(Host.CurrentActivity.Window.DecorView)))
+                .OfType<T>().Where(x => x.Id == viewId).ToList());
         }
 
         /// <summary>The shown views of a tree, parents before children.</summary>
