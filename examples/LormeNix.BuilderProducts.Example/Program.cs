@@ -1,6 +1,7 @@
 // Uses the LormeNix Builder Products libraries against the cloud services found at the discovery location given as argument:
 // dotnet run --project examples/LormeNix.BuilderProducts.Example -- http://127.0.0.1:5080/api/v1/services/
 using System;
+using System.IO;
 using System.Linq;
 using LormeNix.BuilderProducts.BusinessLayer.Client;
 using LormeNix.BuilderProducts.BusinessLayer.Design;
@@ -8,6 +9,7 @@ using LormeNix.BuilderProducts.BusinessLayer.ProductConversion;
 using LormeNix.BuilderProducts.BusinessLayer.ProductDetails;
 using LormeNix.BuilderProducts.BusinessLayer.ProductLists;
 using LormeNix.BuilderProducts.BusinessLayer.ProductSearch;
+using LormeNix.BuilderProducts.BusinessLayer.Reporting;
 using LormeNix.BuilderProducts.BusinessLayer.Schedules;
 using LormeNix.BuilderProducts.Common.GeneralProperties;
 using LormeNix.BuilderProducts.Common.LoadProperties;
@@ -69,6 +71,33 @@ namespace LormeNix.BuilderProducts.Example
             var units = new UnitConverter();
             Console.WriteLine($"Units: 5.2 kN = {units.InternalToDisplayString(units.DisplayStringToInternal(UnitCategory.Force, "5.2 kN"), UnitCategory.Force)}, "
                 + $"1500mm = {units.InternalToDisplayString(units.DisplayStringToInternal(UnitCategory.Distance, "1500mm"), UnitCategory.Distance)}");
+
+            // The six reports, as PDF files in the folder "reports" of the current directory.
+            var reporting = DependencyResolver.Resolve<IConnectorReportingService>();
+            var customer = new CustomerInfoRequestDTO { CustomerName = "Example Framing Co.", ContactName = "Jo Smith", ContactNumber = "555-0123", ProjectAddress = "12 Main St" + Environment.NewLine + "Springfield" };
+            Directory.CreateDirectory("reports");
+            foreach (var report in new[]
+            {
+                reporting.GetProductDetailsReport(new ProductDetailsReportRequestDTO { ProductId = lfh26, CustomerInfo = customer }),
+                reporting.GetProductSimilarityReport(new ProductSimilarityReportRequestDTO { ProductIds = new[] { lfh26, lfh410 }, MaterialSpeciesFilter = "DF SP" }),
+                reporting.GetProductComparisonReport(new ProductComparisonReportRequestDTO { ProductIds = new[] { lfh26, lfh410 }, PercentDiffThreshold = 5 }),
+                reporting.GetProductListReport(new ProductListReportRequestDTO { CustomerInfo = customer, ProductListEntries = new[]
+                {
+                    new ProductListReportEntryRequestDTO { ProductId = lfh26, Quantity = 40, Price = 1.15m, Comment = "Deck joists" },
+                    new ProductListReportEntryRequestDTO { ProductId = lfh410, Quantity = 6, Price = 4.50m }
+                } }),
+                reporting.GetProductInstallationReport(new ProductInstallationReportRequestDTO { ProductId = lfh26 }),
+                reporting.GetProductImagesReport(new ProductImagesReportRequestDTO { ProductImageEntries = new[]
+                {
+                    new ProductImagesReportEntryRequestDTO { Name = "LFH26", Quantity = 40 },
+                    new ProductImagesReportEntryRequestDTO { Name = "LFH410", Quantity = 6 }
+                } }, out _)
+            })
+            {
+                string path = Path.GetFullPath(Path.Combine("reports", report.ReportName + ".pdf"));
+                File.WriteAllBytes(path, report.Report);
+                Console.WriteLine($"{report.ReportName}: {report.PageCount} page(s), {path}");
+            }
         }
     }
 }
