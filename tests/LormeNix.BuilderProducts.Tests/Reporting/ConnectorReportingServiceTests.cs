@@ -22,6 +22,8 @@ using Xunit;
 
 namespace LormeNix.BuilderProducts.Tests.Reporting
 {
+    // The app-path test writes the app data folder's "Product List.pdf", as the screen tests do: they run one at a time
+    [Collection(nameof(Droid.Device))]
     public class ConnectorReportingServiceTests
     {
         private static readonly Guid LFH26 = new Guid("c3398a9e-3e8d-4a87-935c-f464654fa066");
