@@ -175,7 +175,7 @@ namespace AndroidDevice
 
         static bool Is(View view, string name)
         {
-            return (view.Id != -1 && Host.IdName(view.Id) == name) || (view is TextView text && Clean(text.Text) == name);
+            return (view.Id != -1 && Host.IdName(view.Id) == name) || (view is TextView text && Clean(text.Text) == name) || (view.Id == -1 && view.GetType().Name == name);
         }
 
         static IEnumerable<View> Shown(View view)

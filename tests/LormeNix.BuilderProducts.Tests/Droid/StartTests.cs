@@ -24,7 +24,7 @@ namespace LormeNix.BuilderProducts.Tests.Droid
             Assert.Equal("Finish", Device.Find<Button>("nextButton").Text);
             Host.Tap(Device.Find<Button>("nextButton"));
 
-            Assert.NotNull(Device.Find<EditText>("searchTextView"));
+            Assert.Equal(4, Device.FindAll<TextView>("groupName").Count);
             Assert.Null(Device.Find<Button>("nextButton"));
             Assert.Equal(DesignRegion.Canada, Device.UserData.DesignRegion);
             Assert.False(Device.UserData.FirstLaunch);

@@ -17,7 +17,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Filters
 
         public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
         {
-            bool parsed = Int32.TryParse(dest.ToString() + source.ToString(), out int input);
+            bool parsed = Int32.TryParse(dest.ToString().Substring(0, dstart) + source.ToString().Substring(start, end - start) + dest.ToString().Substring(dend), out int input);
             
             if (parsed && input >= _min && input <= _max)
                 return null;

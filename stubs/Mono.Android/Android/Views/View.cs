@@ -36,7 +36,25 @@ namespace Android.Views
 
         public Java.Lang.Object Tag { get; set; }
 
-        public ViewStates Visibility { get; set; }
+        ViewStates _visibility;
+
+        /// <summary>A view that stops being visible takes the focus away from the focused view inside it, as on a phone.</summary>
+        public ViewStates Visibility
+        {
+            get => _visibility;
+            set
+            {
+                _visibility = value;
+                for (View view = value == ViewStates.Visible ? null : RootView._focusedInWindow; view != null; view = view.Parent as View)
+                {
+                    if (view == this)
+                    {
+                        RootView._focusedInWindow.ClearFocus();
+                        break;
+                    }
+                }
+            }
+        }
 
         public bool Enabled { get; set; } = true;
 
