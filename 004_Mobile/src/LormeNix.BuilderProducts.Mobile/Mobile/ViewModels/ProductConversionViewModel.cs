@@ -86,6 +86,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 		private List<ConversionSearchResultItem> GetConversionResults()
 		{
 			_previousSearchTerm = SearchTerm;
+			_conversionSuggestionInput.DesignRegion = _userDataManager.DesignRegion;
 
 			var suggestions = _productConversionService.SuggestProductConversions(_conversionSuggestionInput)
 															?.OrderBy(x => string.IsNullOrEmpty(x.Name));

@@ -59,6 +59,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
             _productConversionViewModel.SearchSuccessful += _viewModel_SearchSuccessful;
             _productConversionViewModel.SearchFailed += _viewModel_SearchFailed;
+            _userDataManager.DesignRegionChanged += _userDataManager_DesignRegionChanged;
         }
 
         public ConversionSearchResultItem SelectedProduct { get { return _selectedProduct; } }
