@@ -240,9 +240,10 @@ namespace LormeNix.BuilderProducts.Mobile.Business
             }
             else if (_myListEntryModels.Count < _maxMyListEntries)
             {
-                _myListEntryModels.Add(new MyListEntryModel(materialID, Math.Min(quantity, _maxQuantity)));
+                quantity = Math.Min(quantity, _maxQuantity);
+                _myListEntryModels.Add(new MyListEntryModel(materialID, quantity));
                 SaveData();
-                MaterialAddedToMyList?.Invoke(this, new MyListEntryEventArgs(materialID, Math.Min(quantity, _maxQuantity)));
+                MaterialAddedToMyList?.Invoke(this, new MyListEntryEventArgs(materialID, quantity));
             }
         }
 
