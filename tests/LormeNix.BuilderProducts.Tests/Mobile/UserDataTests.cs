@@ -11,15 +11,6 @@ namespace LormeNix.BuilderProducts.Tests.Mobile
 {
     public class UserDataTests
     {
-        private sealed class MemoryUserDataLoader : IUserDataLoader
-        {
-            public UserData Saved;
-
-            public void SaveData(string filePath, UserData userData) => Saved = userData;
-
-            public UserData LoadData(string filePath) => Saved;
-        }
-
         private static UserData Sample(ushort version)
         {
             return new UserData(version, false, new Version(3, 3), DesignRegion.Canada, "SPF",

@@ -15,7 +15,7 @@ using LormeNix.BuilderProducts.BusinessLayer.Reporting;
 using LormeNix.BuilderProducts.BusinessLayer.Schedules;
 using LormeNix.BuilderProducts.Common.GeneralProperties;
 using LormeNix.BuilderProducts.Mobile.Business;
-using LormeNix.BuilderProducts.Mobile.Persistence;
+using LormeNix.BuilderProducts.Tests.Mobile;
 using LormeNix.BuilderProducts.Mobile.ViewModels;
 using LormeNix.BuilderProducts.Reporting;
 using Xunit;
@@ -33,15 +33,6 @@ namespace LormeNix.BuilderProducts.Tests.Reporting
         private static readonly Guid LHD2 = new Guid("e7d183eb-fcbd-4eee-bc06-cf366f1bd644");
         private static readonly Guid LST24 = new Guid("a8367828-2b35-44b1-8a74-067ea4e1b80f");
         private static readonly Guid LA35 = new Guid("4298c8b9-cba0-4c9d-96c6-f4c38a09d3e2");
-
-        private sealed class MemoryUserDataLoader : IUserDataLoader
-        {
-            public void SaveData(string filePath, UserData userData)
-            {
-            }
-
-            public UserData LoadData(string filePath) => null;
-        }
 
         /// <summary>
         /// The report generator over the clients of the test server, writing money en-US as the server does.
