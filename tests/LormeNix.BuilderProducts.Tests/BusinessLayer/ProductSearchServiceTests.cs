@@ -26,6 +26,16 @@ namespace LormeNix.BuilderProducts.Tests.BusinessLayer
         }
 
         [Fact]
+        public void DescriptionSearchSendsTheWholeTerm()
+        {
+            var request = new ProductSearchRequestDTO { ItemsPerPage = 10, Region = DesignRegion.US, SearchTerm = "deck and fence", SelectedSearchTermType = SearchTermType.Description };
+            Assert.Equal("LCT5", Assert.Single(_service.PerformProductSearch(request).Products).Name);
+
+            request.SearchTerm = "deck & fence";
+            Assert.Empty(_service.PerformProductSearch(request).Products);
+        }
+
+        [Fact]
         public void SuggestLeavesOutObsoleteAndFindByNameGivesOnlyLormeNixProducts()
         {
             var suggestions = _service.SuggestConnectorsByName(new ProductSuggestionRequestDTO { SearchTerm = "26", MaxResults = 8 });

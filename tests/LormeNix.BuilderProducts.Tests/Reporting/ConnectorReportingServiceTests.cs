@@ -202,6 +202,10 @@ namespace LormeNix.BuilderProducts.Tests.Reporting
             request.ProductImageEntries = new List<ProductImagesReportEntryRequestDTO> { new ProductImagesReportEntryRequestDTO { Name = "XYZ" }, new ProductImagesReportEntryRequestDTO() };
             Assert.Null(Reports().GetProductImagesReport(request, out errorMessage));
             Assert.Equal("Invalid Product Name(s): \"XYZ\",\"\"", errorMessage);
+
+            request.ProductImageEntries = new List<ProductImagesReportEntryRequestDTO> { new ProductImagesReportEntryRequestDTO { Name = "NOPE99" } };
+            Assert.Null(TestServer.Resolve<IConnectorReportingService>().GetProductImagesReport(request, out errorMessage));
+            Assert.Equal("Invalid Product Name(s): \"NOPE99\"", errorMessage);
         }
 
         [Fact]

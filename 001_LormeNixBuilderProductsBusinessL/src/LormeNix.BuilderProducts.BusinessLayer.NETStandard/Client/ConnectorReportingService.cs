@@ -178,7 +178,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                     else if (response?.StatusCode == HttpStatusCode.BadRequest)
                     {
                         // Get the error message.
-                        errorMessage = response.Content.ReadAsStringAsync().Result.Trim('"');
+                        errorMessage = JsonConvert.DeserializeObject<string>(response.Content.ReadAsStringAsync().Result);
                     }
                 }
             }

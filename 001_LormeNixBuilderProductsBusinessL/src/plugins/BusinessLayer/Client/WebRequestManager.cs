@@ -191,7 +191,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                         {
                             foreach (var _item in lst)
                             {
-                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + _item.ToString());
+                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + Uri.EscapeDataString(_item.ToString()));
                             }
                         }
                         else
@@ -200,11 +200,11 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                             if (val.GetType().IsEnum)
                             {
                                 var val2 = Convert.ChangeType(val, Enum.GetUnderlyingType(val.GetType()));
-                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + ((val2 != null) ? val2.ToString() : null));
+                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + ((val2 != null) ? Uri.EscapeDataString(val2.ToString()) : null));
                             }
                             else
                             {
-                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + ((val != null) ? val.ToString() : null));
+                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + ((val != null) ? Uri.EscapeDataString(val.ToString()) : null));
                             }
                         }
                     }
