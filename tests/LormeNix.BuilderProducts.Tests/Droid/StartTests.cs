@@ -1,6 +1,7 @@
 using System.Linq;
 using Android.App;
 using Android.Widget;
+using LormeNix.BuilderProducts.BusinessLayer.ProductSearch;
 using LormeNix.BuilderProducts.Common.GeneralProperties;
 using Xunit;
 
@@ -12,22 +13,32 @@ namespace LormeNix.BuilderProducts.Tests.Droid
         [Fact]
         public void FirstLaunchOnboardsWithTheChosenRegion()
         {
-            Device.Launch(firstLaunch: true);
-            Assert.Null(Device.Find<EditText>("searchTextView"));
+            var offeredInCanada = TestServer.Resolve<IProductSearchService>().PerformProductSearch(new ProductSearchRequestDTO { ItemsPerPage = 100, Region = DesignRegion.Canada, SearchTerm = "" })
+                .Products.Select(x => x.Name).ToHashSet();
 
-            for (int page = 1; page < 4; page++)
+            // Home shows five of the first ten featured products at random: over five first launches, one of another region would show
+            for (int launch = 0; launch < 5; launch++)
             {
-                Host.Tap(Device.Find<Button>("nextButton"));
-            }
-            Assert.Equal("4/4", Device.Find<TextView>("pageCountText").Text);
-            Host.Tap(Device.Find<RadioButton>("canadaRadioButton"));
-            Assert.Equal("Finish", Device.Find<Button>("nextButton").Text);
-            Host.Tap(Device.Find<Button>("nextButton"));
+                Device.Launch(firstLaunch: true);
+                Assert.Null(Device.Find<EditText>("searchTextView"));
 
-            Assert.Equal(4, Device.FindAll<TextView>("groupName").Count);
-            Assert.Null(Device.Find<Button>("nextButton"));
-            Assert.Equal(DesignRegion.Canada, Device.UserData.DesignRegion);
-            Assert.False(Device.UserData.FirstLaunch);
+                for (int page = 1; page < 4; page++)
+                {
+                    Host.Tap(Device.Find<Button>("nextButton"));
+                }
+                Assert.Equal("4/4", Device.Find<TextView>("pageCountText").Text);
+                Host.Tap(Device.Find<RadioButton>("canadaRadioButton"));
+                Assert.Equal("Finish", Device.Find<Button>("nextButton").Text);
+                Host.Tap(Device.Find<Button>("nextButton"));
+
+                Assert.Equal(4, Device.FindAll<TextView>("groupName").Count);
+                var featured = Device.FindAll<TextView>("name", "featuredLayout").Select(x => x.Text).ToList();
+                Assert.Equal(5, featured.Count);
+                Assert.Subset(offeredInCanada, featured.ToHashSet());
+                Assert.Null(Device.Find<Button>("nextButton"));
+                Assert.Equal(DesignRegion.Canada, Device.UserData.DesignRegion);
+                Assert.False(Device.UserData.FirstLaunch);
+            }
             Assert.Empty(Host.Crashes);
         }
 

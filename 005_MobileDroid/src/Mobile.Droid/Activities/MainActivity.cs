@@ -75,7 +75,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
             FindViewById<Button>(Resource.Id.aboutTab).Click += (s, e) => ShowTab(_about);
 
             var transaction = SupportFragmentManager.BeginTransaction();
-            foreach (Fragment fragment in new Fragment[] { _home, _browser, _conversion, _myList, _about, _details, _dualSpecification, _shareList, _receivedList })
+            foreach (Fragment fragment in new Fragment[] { _browser, _conversion, _myList, _about, _details, _dualSpecification, _shareList, _receivedList })
             {
                 transaction.Add(Resource.Id.fragmentContainer, fragment).Hide(fragment);
             }
