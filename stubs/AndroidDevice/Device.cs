@@ -1,7 +1,8 @@
 // Stand-in for the phone: starts the app's launcher activity on the Android stand-in (with a link when --intent-data URI is
-// given), then reads one command a line from standard input, does it as a touch or key of the phone and prints the screen:
-// the visible views of the activity and of the dialog on top, the options menu and the action mode. The stand-in itself
-// prints toasts, snackbars, dialogs, started intents and downloads as they happen.
+// given, and the e-mail addresses of the phone's contacts, one --contact ADDRESS each), then reads one command a line from
+// standard input, does it as a touch or key of the phone and prints the screen: the visible views of the activity and of the
+// dialog on top, the options menu and the action mode. The stand-in itself prints toasts, snackbars, dialogs, started intents
+// and downloads as they happen.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +24,7 @@ namespace AndroidDevice
         {
             int link = Array.IndexOf(args, "--intent-data");
             Directory.SetCurrentDirectory(Xamarin.Essentials.FileSystem.AppDataDirectory);
+            Host.Contacts = args.Where((arg, i) => i > 0 && args[i - 1] == "--contact").ToArray();
             Host.Start(typeof(LormeNix.BuilderProducts.Mobile.Droid.Resource).Assembly, link >= 0 && link + 1 < args.Length ? args[link + 1] : null);
             Console.Write(Host.Run(Screen));
             string line;

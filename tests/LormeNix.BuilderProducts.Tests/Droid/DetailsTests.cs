@@ -56,8 +56,8 @@ namespace LormeNix.BuilderProducts.Tests.Droid
 
         static string[] Texts(string id) => Shown(id).OfType<TextView>().Select(v => v.Text).ToArray();
 
-        /// <summary>Does the action and checks that it wrote the report "name.pdf" and opened it as a PDF.</summary>
-        internal static void Printed(string name, Action print)
+        /// <summary>Does the action and checks that it wrote the report "name.pdf" and opened it as a PDF; gives the PDF's text.</summary>
+        internal static string Printed(string name, Action print)
         {
             string path = Path.Combine(FileSystem.AppDataDirectory, name + ".pdf");
             File.Delete(path);
@@ -72,8 +72,10 @@ namespace LormeNix.BuilderProducts.Tests.Droid
             {
                 Console.SetOut(console);
             }
-            Assert.StartsWith("%PDF", File.ReadAllText(path));
+            string pdf = File.ReadAllText(path);
+            Assert.StartsWith("%PDF", pdf);
             Assert.Contains($"open {path} (application/pdf)", output.ToString());
+            return pdf;
         }
     }
 }

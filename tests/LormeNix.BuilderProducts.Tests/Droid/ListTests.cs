@@ -29,7 +29,9 @@ namespace LormeNix.BuilderProducts.Tests.Droid
             Host.Tap(Host.CurrentDialog.GetButton(-1));
             Assert.Equal(1, Device.Find<ListView>("listView").ChildCount);
 
-            DetailsTests.Printed("Product List", () => Host.SelectMenuItem(Host.IdOf("action_print").Value));
+            string pdf = DetailsTests.Printed("Product List", () => Host.SelectMenuItem(Host.IdOf("action_print").Value));
+            Assert.Contains("(LFH26) Tj", pdf);
+            Assert.Contains("($15.48) Tj", pdf);
             Host.SelectMenuItem(Host.IdOf("action_clear").Value);
             Host.Tap(Host.CurrentDialog.GetButton(-1));
             Assert.Null(Device.Find<ListView>("listView"));
@@ -50,9 +52,17 @@ namespace LormeNix.BuilderProducts.Tests.Droid
             Assert.Equal("Error: invalid recipients.", Host.Toasts.Last());
 
             Host.Type(Device.Find<EditText>("toText"), "site.office@build.example");
+            Host.Contacts = new[] { "builder@contacts.example", "site@contacts.example" };
+            Host.Tap(Device.Find<Button>("addContactButton"));
+            Host.ClickItem(Host.CurrentDialog.ListView, 1);
+            Assert.Equal("site.office@build.example, site@contacts.example, ", Device.Find<EditText>("toText").Text);
+            Host.Type(Device.Find<EditText>("messageText"), "For the deck");
             Host.SelectMenuItem(Host.IdOf("action_send").Value);
-            string mail = Directory.GetFiles(TestServer.Outbox).Select(File.ReadAllText).Single(x => x.Contains("To: site.office@build.example"));
+            string mail = Directory.GetFiles(TestServer.Outbox).Select(File.ReadAllText).Single(x => x.Contains("To: site.office@build.example, site@contacts.example"));
             Assert.Contains("LTG26", mail);
+            Assert.Contains("Content-Type: text/html", mail);
+            Assert.Contains("For the deck", mail);
+            Assert.Contains("filename=\"MyList.csv\"", mail);
             Assert.NotNull(Device.Find<ListView>("listView"));
             Assert.Empty(Host.Crashes);
         }

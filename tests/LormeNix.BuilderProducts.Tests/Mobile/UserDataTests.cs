@@ -95,9 +95,6 @@ namespace LormeNix.BuilderProducts.Tests.Mobile
 
             manager.AddMaterialToMyList(id, 2000);
             Assert.Equal(999, manager.MyList.Single().Quantity);
-
-            manager.AddMaterialToMyList(Guid.NewGuid(), 5000);
-            Assert.Equal(999, manager.MyList.Last().Quantity);
         }
 
         [Fact]

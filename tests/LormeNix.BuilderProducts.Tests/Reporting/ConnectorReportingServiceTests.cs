@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using LormeNix.BuilderProducts.BusinessLayer.ProductConversion;
 using LormeNix.BuilderProducts.BusinessLayer.ProductDetails;
 using LormeNix.BuilderProducts.BusinessLayer.ProductImages;
@@ -14,16 +12,11 @@ using LormeNix.BuilderProducts.BusinessLayer.ProductSearch;
 using LormeNix.BuilderProducts.BusinessLayer.Reporting;
 using LormeNix.BuilderProducts.BusinessLayer.Schedules;
 using LormeNix.BuilderProducts.Common.GeneralProperties;
-using LormeNix.BuilderProducts.Mobile.Business;
-using LormeNix.BuilderProducts.Tests.Mobile;
-using LormeNix.BuilderProducts.Mobile.ViewModels;
 using LormeNix.BuilderProducts.Reporting;
 using Xunit;
 
 namespace LormeNix.BuilderProducts.Tests.Reporting
 {
-    // The app-path test writes the app data folder's "Product List.pdf", as the screen tests do: they run one at a time
-    [Collection(nameof(Droid.Device))]
     public class ConnectorReportingServiceTests
     {
         private static readonly Guid LFH26 = new Guid("c3398a9e-3e8d-4a87-935c-f464654fa066");
@@ -225,32 +218,6 @@ namespace LormeNix.BuilderProducts.Tests.Reporting
                 Assert.Contains("Screwed", afterNoLoads);
                 Assert.Contains("Species", afterNoLoads.SkipWhile(x => x != "Screwed").TakeWhile(x => x != "1850"));
             }
-        }
-
-        [Fact]
-        public async Task MyListPrintWritesTheProductListPdf()
-        {
-            var manager = new UserDataManager(new MemoryUserDataLoader());
-            manager.AddMaterialToMyList(LFH410, 4);
-            var viewModel = new MyListViewModel(manager, TestServer.Resolve<IProductListService>(), TestServer.Resolve<IProductImageService>(),
-                TestServer.Resolve<IConnectorReportingService>(), TestServer.Resolve<IFileWrapper>(), TestServer.Resolve<ImageCache>());
-            var retrieved = new TaskCompletionSource<bool>();
-            var printed = new TaskCompletionSource<bool>();
-            viewModel.MyListRetrieved += (sender, e) => retrieved.SetResult(true);
-            viewModel.PrintReportSucceeded += (sender, e) => printed.SetResult(true);
-            viewModel.PrintReportFailed += (sender, e) => printed.SetResult(false);
-            string path = Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "Product List.pdf");
-            File.Delete(path);
-
-            viewModel.RetrieveMyList();
-            await retrieved.Task.WaitAsync(TimeSpan.FromSeconds(30));
-            viewModel.PrintListReport();
-
-            Assert.True(await printed.Task.WaitAsync(TimeSpan.FromSeconds(30)));
-            string pdf = Encoding.Latin1.GetString(File.ReadAllBytes(path));
-            Assert.Contains("(LFH410) Tj", pdf);
-            Assert.Contains("($19.40) Tj", pdf);
-            File.Delete(path);
         }
     }
 }

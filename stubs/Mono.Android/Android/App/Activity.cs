@@ -76,18 +76,6 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
 
-        public void RunOnUiThread(Action action)
-        {
-            if (Host.IsUiThread)
-            {
-                action();
-            }
-            else
-            {
-                Host.Post(action);
-            }
-        }
-
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
 
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;

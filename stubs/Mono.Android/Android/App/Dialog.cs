@@ -55,7 +55,14 @@ namespace Android.App
             }
         }
 
-        public void Cancel() => Dismiss();
+        /// <summary>What the dialog's owner does when it is cancelled (the back key).</summary>
+        internal Action Canceled { get; set; }
+
+        public void Cancel()
+        {
+            Dismiss();
+            Canceled?.Invoke();
+        }
 
         /// <summary>The texts the dialog shows.</summary>
         public override string ToString() => string.Join(" | ", Texts(Window.DecorView));

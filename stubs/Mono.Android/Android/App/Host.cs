@@ -25,7 +25,6 @@ namespace Android.App
         static readonly object _lock = new object();
         static readonly List<string> _toasts = new List<string>();
         static readonly List<Snackbar> _snackbars = new List<Snackbar>();
-        static readonly List<Dialog> _dialogs = new List<Dialog>();
         static readonly List<Dialog> _open = new List<Dialog>();
         static readonly List<Intent> _intents = new List<Intent>();
         static readonly List<string> _downloads = new List<string>();
@@ -44,6 +43,9 @@ namespace Android.App
         /// <summary>The device's external storage; downloads go to its Download folder.</summary>
         public static string ExternalStorageDirectory { get; set; } = Path.Combine(
             System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create), "LormeNix.BuilderProducts", "storage");
+
+        /// <summary>The e-mail addresses of the phone's contacts, which the contacts app offers to pick.</summary>
+        public static string[] Contacts { get; set; } = new string[0];
 
         internal static Application Application { get; } = new Application();
 
@@ -72,8 +74,6 @@ namespace Android.App
         public static IReadOnlyList<string> Toasts => Copy(_toasts);
 
         public static IReadOnlyList<Snackbar> Snackbars => Copy(_snackbars);
-
-        public static IReadOnlyList<Dialog> Dialogs => Copy(_dialogs);
 
         public static IReadOnlyList<Intent> Intents => Copy(_intents);
 
@@ -104,7 +104,6 @@ namespace Android.App
             {
                 _toasts.Clear();
                 _snackbars.Clear();
-                _dialogs.Clear();
                 _open.Clear();
                 _intents.Clear();
                 _downloads.Clear();
@@ -412,7 +411,6 @@ namespace Android.App
         {
             lock (_lock)
             {
-                _dialogs.Add(dialog);
                 _open.Add(dialog);
             }
             Print("[dialog] " + dialog);

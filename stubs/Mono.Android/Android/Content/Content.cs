@@ -1,5 +1,5 @@
 // Stand-in for Android.Content: the context (resources, assets, system services, starting activities), intents, the content
-// resolver (no providers here) and the app's resources read from the files the app assembly embeds.
+// resolver (the contacts app's provider only) and the app's resources read from the files the app assembly embeds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,8 +101,6 @@ namespace Android.Content
             return this;
         }
 
-        public string GetStringExtra(string name) => _extras.TryGetValue(name, out string value) ? value : null;
-
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser) { Target = target }.PutExtra(ExtraTitle, title);
 
         public override string ToString()
@@ -133,10 +131,10 @@ namespace Android.Content
     {
     }
 
-    /// <summary>No content provider is installed here, so every query finds nothing.</summary>
+    /// <summary>The contacts app's provider is the only one installed here; other queries find nothing.</summary>
     public sealed class ContentResolver : Java.Lang.Object
     {
-        public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null;
+        public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => Android.Provider.ContactsApp.Query(uri);
     }
 }
 

@@ -78,7 +78,12 @@ namespace Android.Support.V4.App
 
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
 
-        public void StartActivityForResult(Intent intent, int requestCode) => Activity.StartActivityForResult(intent, requestCode);
+        /// <summary>Starts the activity; the contacts app's pick answers through OnActivityResult.</summary>
+        public void StartActivityForResult(Intent intent, int requestCode)
+        {
+            Activity.StartActivityForResult(intent, requestCode);
+            Android.Provider.ContactsApp.Pick(Activity, intent, (result, data) => OnActivityResult(requestCode, (int)result, data));
+        }
     }
 
     public class FragmentManager : Java.Lang.Object
@@ -95,13 +100,7 @@ namespace Android.Support.V4.App
 
         public IList<Fragment> Fragments => _added.ToList();
 
-        public int BackStackEntryCount => _backStack.Count;
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag);
-
-        public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.Id == id);
 
         /// <summary>Runs the committed transactions now.</summary>
         public bool ExecutePendingTransactions()
@@ -115,8 +114,6 @@ namespace Android.Support.V4.App
             }
             return any;
         }
-
-        public void PopBackStack() => Host.Post(() => PopBackStackImmediate());
 
         /// <summary>Reverses the last transaction added to the back stack. False when the stack is empty.</summary>
         public bool PopBackStackImmediate()

@@ -75,8 +75,6 @@ namespace Android.Support.Design.Widget
 {
     public sealed class Snackbar : Java.Lang.Object
     {
-        public const int LengthIndefinite = -2;
-        public const int LengthShort = -1;
         public const int LengthLong = 0;
 
         readonly View _view;

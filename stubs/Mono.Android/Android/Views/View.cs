@@ -152,8 +152,6 @@ namespace Android.Views
 
         public event EventHandler<ScrollChangeEventArgs> ScrollChange;
 
-        public bool HasOnClickListeners => _click != null;
-
         public virtual bool PerformClick()
         {
             if (_click == null)
@@ -610,8 +608,6 @@ namespace Android.Views
         }
 
         public MotionEventActions Action { get; }
-
-        public int PointerCount => _x.Length;
 
         public float RawX => _x[0];
 

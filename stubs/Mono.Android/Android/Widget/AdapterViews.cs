@@ -40,13 +40,9 @@ namespace Android.Widget
 
         public abstract int Count { get; }
 
-        public virtual int ViewTypeCount => 1;
-
         public abstract Java.Lang.Object GetItem(int position);
 
         public abstract long GetItemId(int position);
-
-        public virtual int GetItemViewType(int position) => 0;
 
         public abstract View GetView(int position, View convertView, ViewGroup parent);
 

@@ -171,10 +171,6 @@ namespace Android.Widget
             set => _displayed = ChildCount == 0 ? 0 : value >= ChildCount ? 0 : value < 0 ? ChildCount - 1 : value;
         }
 
-        public void ShowNext() => DisplayedChild++;
-
-        public void ShowPrevious() => DisplayedChild--;
-
         public void SetInAnimation(Context context, int resourceID)
         {
         }

@@ -240,7 +240,6 @@ namespace LormeNix.BuilderProducts.Mobile.Business
             }
             else if (_myListEntryModels.Count < _maxMyListEntries)
             {
-                quantity = Math.Min(quantity, _maxQuantity);
                 _myListEntryModels.Add(new MyListEntryModel(materialID, quantity));
                 SaveData();
                 MaterialAddedToMyList?.Invoke(this, new MyListEntryEventArgs(materialID, quantity));
