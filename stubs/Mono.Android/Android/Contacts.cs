@@ -2,7 +2,6 @@
 // as a list; choosing one answers with Result.Ok and that contact's content URI, cancelling answers Result.Canceled. Its
 // content provider gives a cursor over the picked contact's row, with the e-mail address in the column "data1".
 using System;
-using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Database;
@@ -23,7 +22,7 @@ namespace Android.Provider
             var alert = new AlertParams
             {
                 Title = "Choose a contact",
-                Items = Host.Contacts.ToArray(),
+                Items = Host.Contacts,
                 ItemsHandler = (sender, e) => answer(Result.Ok, new Intent { Data = Android.Net.Uri.Parse(_emails + e.Which) })
             };
             alert.SetButton(DialogButtonType.Negative, "Cancel", (sender, e) => answer(Result.Canceled, null));
