@@ -204,8 +204,8 @@ namespace LormeNix.BuilderProducts.Common
 
             var numberStr = str.Substring(startNumber, endNumber - startNumber);
 
-            numberStr.Replace(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
-            numberStr.Replace(CultureInfo.CurrentUICulture.NumberFormat.CurrencyGroupSeparator, string.Empty);
+            numberStr = numberStr.Replace(CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator, CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator);
+            numberStr = numberStr.Replace(CultureInfo.CurrentUICulture.NumberFormat.CurrencyGroupSeparator, string.Empty);
 
             if (!decimal.TryParse(numberStr, out value))
             {
@@ -376,7 +376,7 @@ namespace LormeNix.BuilderProducts.Common
                 return -1;
             }
 
-            var diff = doubleVal - (int)doubleVal;
+            var diff = doubleVal - Math.Truncate(doubleVal);
             if (Math.Abs(diff) >= _epsilon)
             {
                 return Math.Sign(diff);
@@ -387,7 +387,7 @@ namespace LormeNix.BuilderProducts.Common
 
         private int Compare(double doubleVal, int intVal)
         {
-            var doubleAsInt = (int)doubleVal;
+            var doubleAsInt = Math.Truncate(doubleVal);
             if (doubleAsInt > intVal)
             {
                 return 1;
@@ -398,7 +398,7 @@ namespace LormeNix.BuilderProducts.Common
                 return -1;
             }
 
-            var diff = doubleVal - (int)doubleVal;
+            var diff = doubleVal - Math.Truncate(doubleVal);
             if (Math.Abs(diff) >= _epsilon)
             {
                 return Math.Sign(diff);

@@ -39,7 +39,7 @@ namespace LormeNix.BuilderProducts.Common
             var wordList = new StringCollection();
             var wordStart = 0;
             var letters = source.ToCharArray();
-            var previousChar = '\0';
+            var previousChar = letters[0];
             for (var i = 1; i < letters.Length; i++)
             {
                 if (char.IsUpper(letters[i]) && !char.IsWhiteSpace(previousChar))

@@ -19,8 +19,8 @@ namespace LormeNix.BuilderProducts.Tests.Common
             var mapper = new ConnectorGroupMapper();
             var listed = new List<ConnectorSubgroup>();
 
-            // Unknown and InspectionClips are never offered for refinement.
-            foreach (ConnectorGroup group in Enum.GetValues(typeof(ConnectorGroup)).Cast<ConnectorGroup>().Where(g => g < ConnectorGroup.Unknown))
+            // Unknown and InspectionClips list None alone.
+            foreach (ConnectorGroup group in Enum.GetValues(typeof(ConnectorGroup)))
             {
                 var subgroups = mapper.GetConnectorSubgroups(group).ToList();
                 Assert.Equal(ConnectorSubgroup.None, subgroups[0]);

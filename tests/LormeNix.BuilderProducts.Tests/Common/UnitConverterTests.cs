@@ -34,6 +34,31 @@ namespace LormeNix.BuilderProducts.Tests.Common
             Assert.Equal((decimal)value, _converter.DisplayStringToInternal(category, display));
         }
 
+        [Fact]
+        public void CalculatorsKeepTheDigitsAndNameTheUnitOfWhatTheyRead()
+        {
+            string label = "lb/in2";
+            Assert.Equal("12", new PressureCalculator().ParseUnitDisplayString("12", ref label));
+
+            label = string.Empty;
+            Assert.Equal(1m, decimal.Parse(new LengthCalculator().ParseUnitDisplayString("12\"", ref label)));
+            Assert.Equal("'", label);
+        }
+
+        [Theory]
+        [InlineData(LengthUnit.Inches, 30, LengthUnit.FID, "2' 6.000")]
+        [InlineData(LengthUnit.Feet, 2.5, LengthUnit.FID, "2' 6.000")]
+        [InlineData(LengthUnit.Inches, 30, LengthUnit.FIF, "2' 6\"")]
+        [InlineData(LengthUnit.Feet, 2.5, LengthUnit.FIF, "2' 6\"")]
+        public void LengthIsConvertedToTheInchesThatItsDisplayFormatShows(LengthUnit from, double value, LengthUnit format, string display)
+        {
+            var calculator = new LengthCalculator();
+
+            decimal converted = calculator.ConvertUnit((decimal)value, (int)from, (int)format);
+
+            Assert.Equal(display, calculator.InternalToDisplayString(decimal.Round(converted, 20), (int)format));
+        }
+
         [Theory]
         [InlineData("12'", "12' 0\"")]
         [InlineData("1.5/2'", "1.5/2'")]

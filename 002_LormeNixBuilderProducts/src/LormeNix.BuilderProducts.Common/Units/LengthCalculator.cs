@@ -37,14 +37,14 @@ namespace LormeNix.BuilderProducts.Common.Units {
             }
 
             if (unitTo == LengthUnit.FIF) {
-                // Return value and allow display unit calculator to do the real work
+                // Convert to inches and allow display unit calculator to do the real work
                 // FIF Notation is strictly a display format.
-                return val;
+                return unitFrom != LengthUnit.Inches ? (val / Unit_Conversion_Factors[(int)unitFrom]) * Unit_Conversion_Factors[(int)LengthUnit.Inches] : val;
             }
             else if (unitTo == LengthUnit.FID) {
                 // Convert to feet and allow display unit calculator to do its work
                 // FID Notation is strictly a display format.
-                return val * Unit_Conversion_Factors[indexTo];
+                return (unitFrom != LengthUnit.Feet ? (val / Unit_Conversion_Factors[(int)unitFrom]) * Unit_Conversion_Factors[(int)LengthUnit.Feet] : val) * Unit_Conversion_Factors[indexTo];
             }
             else {
                 // valueInM / {number of m in ___} * {number of ___ in 1 m}
@@ -480,7 +480,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
                         }
                     }
                     else {
-                        label = "\"";
+                        label = "'";
                         decInches = decimal.Parse(numberIn);
                     }
 
@@ -688,7 +688,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
                                           InchesInMeter,                        // Inches
                                           3.2808398950131233595800524934m,      // Feet
                                           629.92125984251968503937007874m,      // Sixteenths
-                                          0.000621m,                            // Miles
+                                          0.0006213711922373339696174342m,      // Miles
                                           1000m,                                // Milimeters
                                           100m,                                 // Centimeters
                                           1.0m,                                 // Meters

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace LormeNix.BuilderProducts.Common.Units {
     public abstract class UnitCalculator : IUnitCalculator {
@@ -51,7 +52,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
         public virtual string ParseUnitDisplayString(string numberIn, ref string label) {
             if (numberIn.Contains("lbs"))
                 numberIn = numberIn.Replace("lbs", "lb");
-            numberIn = numberIn.EndsWith(label) ? numberIn.Remove(numberIn.Length - label.Length) : numberIn.TrimEnd(label.ToCharArray());
+            numberIn = numberIn.EndsWith(label) ? numberIn.Remove(numberIn.Length - label.Length) : numberIn.TrimEnd(label.Where(c => !char.IsDigit(c)).ToArray());
             return numberIn.TrimEnd(Array.Empty<char>());
         }
     }

@@ -181,7 +181,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
                 if (number.Trim().Length > 0)
                     valreturn = decimal.Parse(number);
             }
-            catch (FormatException) {
+            catch (Exception e) when (e is FormatException || e is OverflowException) {
                 success = false;
                 valreturn = 0.0m;
             }
