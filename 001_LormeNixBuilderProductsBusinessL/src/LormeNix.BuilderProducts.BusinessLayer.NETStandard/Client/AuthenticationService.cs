@@ -139,7 +139,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                 if (tokenParts.Length == 3)
                 {
                     // Get the Payload Base64 encoded bytes.
-                    string tokenPayload = tokenParts[1];
+                    string tokenPayload = tokenParts[1].Replace('-', '+').Replace('_', '/');
                     int missingPaddingLength = ((tokenPayload.Length * 3) % 4);
 
                     // Decode the Payload and deserialize it.

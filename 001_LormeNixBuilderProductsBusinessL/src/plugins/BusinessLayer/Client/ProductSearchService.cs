@@ -58,7 +58,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                 {
                     var authenticationHeader = new AuthenticationHeaderValue("Bearer", apiAccessToken);
                     var requestUrl = connectorService.BaseUrl?.ToString() + _searchRoute + this._webRequestManager.CreateInputQuery<ProductSearchRequestDTO>(productSearchRequest);
-                    var response = this._webRequestManager.Get(requestUrl, authenticationHeader);
+                    using var response = this._webRequestManager.Get(requestUrl, authenticationHeader);
                     if (response?.IsSuccessStatusCode == true)
                     {
                         var searchResultContent = response.Content.ReadAsStringAsync().Result.Trim('\"');
@@ -92,7 +92,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                 {
                     var authenticationHeader = new AuthenticationHeaderValue("Bearer", apiAccessToken);
                     var requestUrl = connectorService.BaseUrl?.ToString() + _suggestRoute + this._webRequestManager.CreateInputQuery<ProductSuggestionRequestDTO>(productSuggestionRequest);
-                    var response = this._webRequestManager.Get(requestUrl, authenticationHeader);
+                    using var response = this._webRequestManager.Get(requestUrl, authenticationHeader);
                     if (response?.IsSuccessStatusCode == true)
                     {
                         var searchResultContent = response.Content.ReadAsStringAsync().Result.Trim('\"');

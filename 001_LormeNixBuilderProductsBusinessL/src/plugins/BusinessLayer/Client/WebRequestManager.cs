@@ -104,7 +104,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 
 			do
 			{
-				var cts = new CancellationTokenSource(timeout);
+				using var cts = new CancellationTokenSource(timeout);
 
 				try
 				{
@@ -147,7 +147,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 
 			do
 			{
-				var cts = new CancellationTokenSource(timeout);
+				using var cts = new CancellationTokenSource(timeout);
 
 				try
 				{
