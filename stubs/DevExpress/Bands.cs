@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress XtraReports bands and reports (DevExpress.XtraReports.UI) and the printed document
 // (DevExpress.XtraPrinting): only the members the project calls, plus what its layouts set (group fields, repeat on every page).
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -60,7 +61,7 @@ namespace DevExpress.XtraReports.UI
     {
     }
 
-    public class XtraReport : XtraReportBase
+    public class XtraReport : XtraReportBase, IDisposable
     {
         public bool Landscape { get; set; }
 
@@ -88,6 +89,12 @@ namespace DevExpress.XtraReports.UI
                 CreateDocument(false);
             }
             PdfWriter.Write(PrintingSystem.Document.Pages.Items, PageSize, stream);
+        }
+
+        /// <summary>Releases the built document.</summary>
+        public void Dispose()
+        {
+            PrintingSystem.Document = null;
         }
     }
 }

@@ -223,6 +223,8 @@ namespace LormeNix.BuilderProducts.Reporting
 
             int pageCount = xtraReport.PrintingSystem.Document.Pages.Count;
 
+            xtraReport.Dispose();
+
             return new ReportDTO(reportDataBytes, reportName, pageCount);
         }
     }

@@ -274,10 +274,10 @@ namespace LormeNix.BuilderProducts.Reporting.ProductInstallation
 
       if (imagesPerRow > 1)
       {
-        // Note the decrement by (_imageWidth * 0.5) and _imageMargin at the end.
+        // Note the decrement by (_imageWidth * 0.5) per image and (_imageMargin * 0.5) per gap between images at the end.
         // We want the images to be centered on the page and the same distance apart,
         // and for that to work we need this decrement.
-        return centerRow - imagesPerRow * (_imageWidth * 0.5f + _imageMargin);
+        return centerRow - imagesPerRow * _imageWidth * 0.5f - (imagesPerRow - 1) * _imageMargin * 0.5f;
       }
 
       // If we only have one image, we don't take any margins into account, and the center is
