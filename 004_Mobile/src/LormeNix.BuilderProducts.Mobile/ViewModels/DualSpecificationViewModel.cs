@@ -123,7 +123,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public async void RetrieveDualSpecification()
         {
-            var (detailsDTO, imageData) = await Task.Run(GetDualSpecification);
+            var (detailsDTO, imageData) = await Task.Run(GetDualSpecification).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             if (detailsDTO != null && imageData != null)
             {
