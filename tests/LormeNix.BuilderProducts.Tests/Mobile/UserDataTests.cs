@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using LormeNix.BuilderProducts.Common.GeneralProperties;
 using LormeNix.BuilderProducts.Mobile.Business;
 using LormeNix.BuilderProducts.Mobile.Models;
@@ -51,6 +52,27 @@ namespace LormeNix.BuilderProducts.Tests.Mobile
         public void MissingFileLoadsNothing()
         {
             Assert.Null(new UserDataLoader().LoadData(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mbp")));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CorruptOrTruncatedFileLoadsNothing(bool truncated)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mbp");
+            var loader = new UserDataLoader();
+            try
+            {
+                loader.SaveData(path, Sample(3));
+                byte[] saved = File.ReadAllBytes(path);
+                File.WriteAllBytes(path, truncated ? saved.Take(saved.Length / 2).ToArray() : Encoding.ASCII.GetBytes("not a user data file"));
+
+                Assert.Null(loader.LoadData(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]

@@ -9,6 +9,16 @@ namespace LormeNix.BuilderProducts.Mobile.Persistence
         public BigEndianBinaryReader(Stream stream) : base(stream)
         { }
 
+        public override byte[] ReadBytes(int count)
+        {
+            byte[] bytes = base.ReadBytes(count);
+            if (bytes.Length < count)
+            {
+                throw new EndOfStreamException();
+            }
+            return bytes;
+        }
+
         public override Int16 ReadInt16()
         {
             byte[] bytes = ReadBytes(2);

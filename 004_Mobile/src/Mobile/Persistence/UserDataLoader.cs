@@ -33,7 +33,13 @@ namespace LormeNix.BuilderProducts.Mobile.Persistence
             if (CanReadFile(filePath))
             {
                 byte[] bytes = File.ReadAllBytes(filePath);
-                userData = GetUserDataFromBytes(bytes);
+                try
+                {
+                    userData = GetUserDataFromBytes(bytes);
+                }
+                catch (EndOfStreamException) // File ends before its data - no user data
+                {
+                }
             }
             return userData;
         }
