@@ -96,12 +96,11 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public void BeginSuggestionQueueProcessing()
         {
+            _cancelSuggestionsTask = false;
             if (!_isSuggesting)
             {
-                _cancelSuggestionsTask = false;
                 _isSuggesting = true;
-                Task.Run(new Action(GetSuggestions));
-                _isSuggesting = false;
+                Task.Run(new Action(GetSuggestions)).ContinueWith(x => _isSuggesting = false);
             }
         }
 
