@@ -138,7 +138,10 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
             }
             else
             {
-                _productSearchInput.Page--;
+                if (_productSearchInput.Page > 0)
+                {
+                    _productSearchInput.Page--;
+                }
                 SearchFailed?.Invoke(this, EventArgs.Empty);
             }
         }
