@@ -215,6 +215,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels.Items
             _selectedFinishOption = 0;
             _selectedConnectorGroupOption = 0;
             _selectedConnectorSubgroupOption = 0;
+            UpdateConnectorSubgroupOptions();
         }
 
         #endregion // Public Methods
