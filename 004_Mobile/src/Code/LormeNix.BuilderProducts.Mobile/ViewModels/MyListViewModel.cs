@@ -95,7 +95,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
         {
             var request = new ProductListReportRequestDTO
             {
-                ProductListEntries = _myListItems.Select(x => new ProductListReportEntryRequestDTO { ProductId = x.MaterialID, Quantity = x.Quantity }),
+                ProductListEntries = _myListItems.Select(x => new ProductListReportEntryRequestDTO { ProductId = x.MaterialID, Quantity = x.Quantity }).ToList(),
                 Region = _userDataManager.DesignRegion
             };
 
