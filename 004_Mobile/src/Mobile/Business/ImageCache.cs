@@ -30,9 +30,9 @@ namespace LormeNix.BuilderProducts.Mobile.Business
 
             if (!string.IsNullOrWhiteSpace(url))
             {
-                if (_imageCache.ContainsKey(url))
+                if (_imageCache.TryGetValue(url, out ImageCacheEntry cacheEntry))
                 {
-                    bytes = _imageCache[url].Data;
+                    bytes = cacheEntry.Data;
                 }
                 else
                 {
