@@ -36,7 +36,7 @@ namespace LormeNix.BuilderProducts.Mobile.Business
                 }
                 else
                 {
-                    var response = _webRequestManager.Get(url, null, _maxRetries, (int)_timeout.TotalMilliseconds);
+                    using var response = _webRequestManager.Get(url, null, _maxRetries, (int)_timeout.TotalMilliseconds);
                     if (response != null && response.IsSuccessStatusCode)
                     {
                         var dataTask = response.Content.ReadAsByteArrayAsync();
