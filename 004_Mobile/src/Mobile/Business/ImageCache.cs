@@ -59,12 +59,15 @@ namespace LormeNix.BuilderProducts.Mobile.Business
         {
             if (bytes != null)
             {
-                if (!_imageCache.ContainsKey(url))
+                lock (_imageCache)
                 {
-                    _cacheSize += bytes.Length;
+                    if (!_imageCache.ContainsKey(url))
+                    {
+                        _cacheSize += bytes.Length;
+                    }
+                    _imageCache[url] = new ImageCacheEntry(bytes, _cacheLifeSpan);
+                    RemoveOldCacheEntries();
                 }
-                _imageCache[url] = new ImageCacheEntry(bytes, _cacheLifeSpan);
-                RemoveOldCacheEntries();
             }
         }
 
