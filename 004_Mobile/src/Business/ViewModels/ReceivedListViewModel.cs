@@ -74,7 +74,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
                     , Region = _userDataManager.DesignRegion
             };
 
-            var report = await Task.Run(() => _reportingService.GetProductListReport(request));
+            var report = await Task.Run(() => _reportingService.GetProductListReport(request)).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             if (report != null
                 && report.Report != null
@@ -93,7 +93,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public async void RetrieveList()
         {
-            var result = await Task.Run(() => GetList());
+            var result = await Task.Run(() => GetList()).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             if (result != null)
             {

@@ -47,7 +47,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
                     }).ToList()
             };
 
-            var sent = await Task.Run(() => Send(toEmails, subject, request));
+            var sent = await Task.Run(() => Send(toEmails, subject, request)).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             if (sent)
             {

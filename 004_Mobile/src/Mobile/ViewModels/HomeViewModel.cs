@@ -53,7 +53,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public async void RetrieveGroupImages()
         {
-            List<ConnectorGroupItem> connectorGroups = await Task.Run(GetGroupImages);
+            List<ConnectorGroupItem> connectorGroups = await Task.Run(GetGroupImages).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             _connectorGroups.Clear();
 
@@ -70,7 +70,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public async void RetrieveFeaturedProducts()
         {
-            List<SearchResultProductItem> featuredProducts = await Task.Run(GetFeaturedProducts);
+            List<SearchResultProductItem> featuredProducts = await Task.Run(GetFeaturedProducts).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             _featuredProducts.Clear();
 
@@ -97,7 +97,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public async void RetrieveViewedProducts()
         {
-            List<MyListItem> myListItems = await Task.Run(GetRecentProducts);
+            List<MyListItem> myListItems = await Task.Run(GetRecentProducts).ContinueWith(x => x.Exception == null ? x.Result : default);
 
             _recentlyViewedProducts.Clear();
 

@@ -71,7 +71,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
         public async void RetrieveMyList()
         {
-            var myListItems = await Task.Run(() => GetList());
+            var myListItems = await Task.Run(() => GetList()).ContinueWith(x => x.Exception == null ? x.Result : default);
             if (myListItems != null)
             {
                 _myListItems.Clear();
@@ -99,7 +99,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
                 Region = _userDataManager.DesignRegion
             };
 
-            var report = await Task.Run(() => _reportingService.GetProductListReport(request));
+            var report = await Task.Run(() => _reportingService.GetProductListReport(request)).ContinueWith(x => x.Exception == null ? x.Result : default);
             if (report != null && (report.Report?.Any() ?? false) && !string.IsNullOrEmpty(report.ReportName))
             {
                 _fileWrapper.PrintReport(report);

@@ -84,7 +84,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
                 _totalPages = 0;
                 _productSearchInput.Page = 0;
                 _productsByPage.Clear();
-                var productsForPage = await Task.Run(() => ProductSearch());
+                var productsForPage = await Task.Run(() => ProductSearch()).ContinueWith(x => x.Exception == null ? x.Result : default);
                 VerifySearchResult(productsForPage);
                 _isSearching = false;
             }
@@ -96,7 +96,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
             {
                 _isSearching = true;
                 _productSearchInput.Page++;
-                var searchResult = await Task.Run(() => ProductSearch());
+                var searchResult = await Task.Run(() => ProductSearch()).ContinueWith(x => x.Exception == null ? x.Result : default);
                 VerifySearchResult(searchResult);
                 _isSearching = false;
             }

@@ -66,7 +66,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 				_isSearching = true;
 
 				_conversionSearchResults.Clear();
-				var results = await Task.Run(() => GetConversionResults());
+				var results = await Task.Run(() => GetConversionResults()).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 				if (results != null)
 				{

@@ -118,7 +118,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 			{
 				_isRetrievingDetails = true;
 
-				var (details, images) = await Task.Run(() => GetDetails());
+				var (details, images) = await Task.Run(() => GetDetails()).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 				if (details is not null && images is not null)
 				{
@@ -165,7 +165,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 			{
 				_isRetrievingSchedules = true;
 
-				var schedules = await Task.Run(() => GetSchedules());
+				var schedules = await Task.Run(() => GetSchedules()).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 				if (schedules is not null)
 				{
@@ -189,7 +189,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 			{
 				_isRetrievingCatalogPages = true;
 
-				var (pages, imageData) = await Task.Run( () => GetCatalogPages());
+				var (pages, imageData) = await Task.Run( () => GetCatalogPages()).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 				if (pages is not null && imageData is not null)
 				{
@@ -218,7 +218,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 			{
 				_isRetrievingDrawings = true;
 
-				var (drawings, imageData) = await Task.Run(() => GetDrawings());
+				var (drawings, imageData) = await Task.Run(() => GetDrawings()).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 				if (drawings is not null && imageData is not null)
 				{
@@ -254,7 +254,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 				Region = _userDataManager.DesignRegion
 			};
 
-			var report = await Task.Run(() => _reportingService.GetProductDetailsReport(request));
+			var report = await Task.Run(() => _reportingService.GetProductDetailsReport(request)).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 			if (report is not null && (report.Report?.Any() is true) && !string.IsNullOrEmpty(report.ReportName))
 			{
@@ -269,7 +269,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
 		public async void DownloadFile(string url)
 		{
-			var path = await Task.Run(() => _fileWrapper.DownloadFile(url));
+			var path = await Task.Run(() => _fileWrapper.DownloadFile(url)).ContinueWith(x => x.Exception == null ? x.Result : default);
 
 			if (!string.IsNullOrEmpty(path))
 			{
