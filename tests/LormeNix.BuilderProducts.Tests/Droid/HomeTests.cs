@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Android.App;
 using Android.Views;
@@ -47,6 +48,17 @@ namespace LormeNix.BuilderProducts.Tests.Droid
             Host.Tap(Device.Find<Button>("clearRecentButton"));
             Assert.Empty(Device.FindAll<TextView>("name", "recentLayout"));
             Assert.NotNull(Device.Find<TextView>("noRecentTextView"));
+            Assert.Empty(Host.Crashes);
+        }
+
+        [Fact]
+        public void FeaturedProductsMoveOnByThemselves()
+        {
+            Device.Launch();
+            var featured = Device.Find<HorizontalScrollView>("featuredScrollView");
+            Assert.Equal(0, featured.ScrollX);
+
+            Assert.True(Host.WaitFor(() => featured.ScrollX > 0, TimeSpan.FromSeconds(7)));
             Assert.Empty(Host.Crashes);
         }
 

@@ -386,10 +386,13 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         private void _timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            int pageWidth = _featuredLayout.GetChildAt(4).Right / 5;
-            int position = ((_featuredScrollView.ScrollX / pageWidth) + 1) % 5;
-            var table = _featuredLayout.GetChildAt(position);
-            _featuredScrollView.SmoothScrollTo(table.Left, 0);
+            _featuredScrollView.Post(() =>
+            {
+                int pageWidth = _featuredLayout.GetChildAt(4).Right / 5;
+                int position = ((_featuredScrollView.ScrollX / pageWidth) + 1) % 5;
+                var table = _featuredLayout.GetChildAt(position);
+                _featuredScrollView.SmoothScrollTo(table.Left, 0);
+            });
         }
 
         private void _homeViewModel_RecentProductsRetrieved(object sender, EventArgs e)

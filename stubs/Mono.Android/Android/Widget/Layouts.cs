@@ -153,7 +153,11 @@ namespace Android.Widget
         {
         }
 
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
+        public void SmoothScrollTo(int x, int y)
+        {
+            Android.App.Host.CheckThread();
+            ScrollTo(x, y);
+        }
     }
 
     /// <summary>Shows one child at a time.</summary>
