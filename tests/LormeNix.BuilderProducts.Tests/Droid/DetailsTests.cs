@@ -52,6 +52,29 @@ namespace LormeNix.BuilderProducts.Tests.Droid
             Assert.Empty(Host.Crashes);
         }
 
+        [Fact]
+        public void AProductWithoutSchedulesOrDrawingsShowsNoneOfThePreviousProducts()
+        {
+            Device.Launch();
+            Host.Tap(Device.Find<Button>("browserTab"));
+            Host.Type(Device.Find<EditText>("SearchText"), "LFH");
+            Host.Ime(Device.Find<EditText>("SearchText"));
+            Host.ClickItem(Device.Find<ListView>("ProductList"), 0);
+            Host.Tap(Device.Find<ImageView>("scrollLoadImageView"));
+            Assert.Equal("Standard (Face nail)", Texts("detailSchedulesLayout").First());
+            Host.Back();
+
+            Host.Type(Device.Find<EditText>("SearchText"), "LNP");
+            Host.Ime(Device.Find<EditText>("SearchText"));
+            Host.ClickItem(Device.Find<ListView>("ProductList"), 0);
+            Assert.Contains("LNP36", Texts("detailHeaderLayout"));
+            Assert.Empty(Texts("detailSchedulesLayout"));
+            Host.Tap(Device.Find<ImageView>("scrollLoadImageView"));
+            Assert.Empty(Texts("detailSchedulesLayout"));
+            Assert.Empty(Texts("detailDrawingsParentLayout"));
+            Assert.Empty(Host.Crashes);
+        }
+
         static View[] Shown(string id) => Host.Run(() => Device.Shown(Device.Find<View>(id)).ToArray());
 
         static string[] Texts(string id) => Shown(id).OfType<TextView>().Select(v => v.Text).ToArray();

@@ -210,6 +210,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                 _productHeader.RemoveAllViews();
                 _catalogPagesLayout.RemoveAllViews();
                 _drawingsCardsLayout.RemoveAllViews();
+                _schedulesLayout.Visibility = ViewStates.Gone;
+                _catalogLayout.Visibility = ViewStates.Gone;
+                _drawingsLayout.Visibility = ViewStates.Gone;
 
                 var subGroupTextView = new TextView(Context)
                 {
