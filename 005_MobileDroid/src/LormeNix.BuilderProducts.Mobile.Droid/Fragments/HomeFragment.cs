@@ -198,6 +198,12 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             return _homeView;
         }
 
+        public override void OnDestroyView()
+        {
+            _timer.Stop();
+            base.OnDestroyView();
+        }
+
         #endregion Overrides
 
         #region Implementation of View.IOnTouchListener

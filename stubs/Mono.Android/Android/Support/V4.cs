@@ -1,6 +1,6 @@
 // Stand-in for Android.Support.V4 (App, Content, Text, View): fragments and their manager (a committed transaction runs the
-// fragments' OnCreate/OnCreateView/OnHiddenChanged; the back stack reverses transactions), permission checks (always granted
-// here), HTML text, and the view pager with its page adapter.
+// fragments' OnCreate/OnCreateView/OnDestroyView/OnHiddenChanged; the back stack reverses transactions), permission checks
+// (always granted here), HTML text, and the view pager with its page adapter.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,6 +67,10 @@ namespace Android.Support.V4.App
         }
 
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+
+        public virtual void OnDestroyView()
+        {
+        }
 
         public virtual void OnHiddenChanged(bool hidden)
         {
@@ -174,6 +178,7 @@ namespace Android.Support.V4.App
                 _added.Remove(fragment);
                 fragment.IsAdded = false;
                 (fragment.View?.Parent as ViewGroup)?.RemoveView(fragment.View);
+                fragment.OnDestroyView();
                 fragment.View = null;
             }
         }
