@@ -36,7 +36,8 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
-            base.OnCreate(savedInstanceState);
+            // The fragments are created below with their view models, so none is restored from a saved state
+            base.OnCreate(null);
             SetContentView(Resource.Layout.activity_main);
 
             DependencyResolver.RegisterClientOptions(_clientID, discoveryServiceLocation: System.Environment.GetEnvironmentVariable("LORMENIX_DISCOVERY_SERVICE_LOCATION"));
