@@ -27,6 +27,11 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
         /// </summary>
         private Dictionary<Guid, bool> _itemSelections;
 
+        /// <summary>
+        /// Removes the My List handlers of the row last made for each position, so that a row made again leaves none behind.
+        /// </summary>
+        private readonly Dictionary<int, Action> _rowHandlerRemovals = new Dictionary<int, Action>();
+
         public event EventHandler<string> ProductAddedToList;
 
         public ProductBrowserArrayAdapter(Context context)
@@ -108,7 +113,12 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
                 }
             };
 
-            _userDataManager.MaterialAddedToMyList +=
+            if(_rowHandlerRemovals.Remove(position, out Action removeRowHandlers))
+            {
+                removeRowHandlers();
+            }
+
+            EventHandler<MyListEntryEventArgs> materialAdded =
                 (sender, e) =>
                 {
                     if(e.MaterialID == item.ID)
@@ -116,8 +126,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
                         projectButton.Background = _context.GetDrawable(Resource.Drawable.project_button_on);
                     }
                 };
+            _userDataManager.MaterialAddedToMyList += materialAdded;
 
-            _userDataManager.MaterialRemovedFromMyList +=
+            EventHandler<MyListEntryEventArgs> materialRemoved =
                 (sender, e) =>
                 {
                     if(e.MaterialID == item.ID)
@@ -125,12 +136,21 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
                         projectButton.Background = _context.GetDrawable(Resource.Drawable.project_button_off);
                     }
                 };
+            _userDataManager.MaterialRemovedFromMyList += materialRemoved;
             
-            _userDataManager.MyListCleared +=
+            EventHandler myListCleared =
                 delegate
                 {
                     projectButton.Background = _context.GetDrawable(Resource.Drawable.project_button_off);
                 };
+            _userDataManager.MyListCleared += myListCleared;
+
+            _rowHandlerRemovals[position] = () =>
+            {
+                _userDataManager.MaterialAddedToMyList -= materialAdded;
+                _userDataManager.MaterialRemovedFromMyList -= materialRemoved;
+                _userDataManager.MyListCleared -= myListCleared;
+            };
             
             if(item.ThumbnailData != null)
             {
