@@ -28,6 +28,11 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
         /// </summary>
         private Dictionary<Guid, bool> _itemSelections;
 
+        /// <summary>
+        /// Removes the My List handlers of the row last made for each position, so that a row made again leaves none behind.
+        /// </summary>
+        private readonly Dictionary<int, Action> _rowHandlerRemovals = new Dictionary<int, Action>();
+
         public event EventHandler<string> ProductAddedToList;
 
         public ProductConversionArrayAdapter(Context context)
@@ -66,6 +71,11 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
             nameTextView.Text = item.Name ?? _noProduct;
             referenceTextView.Text = item.ReferenceName ?? _noProduct;
 
+            if(_rowHandlerRemovals.Remove(position, out Action removeRowHandlers))
+            {
+                removeRowHandlers();
+            }
+
             if(item.ProductId.HasValue)
             {
                 if(_userDataManager.MyList.Any(x => x.MaterialID == item.ProductId))
@@ -103,7 +113,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
                     }
                 };
 
-                _userDataManager.MaterialAddedToMyList +=
+                EventHandler<MyListEntryEventArgs> materialAdded =
                     (sender, e) =>
                     {
                         if(e.MaterialID == item.ProductId)
@@ -111,8 +121,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
                             projectButton.Background = _context.GetDrawable(Resource.Drawable.project_button_on);
                         }
                     };
+                _userDataManager.MaterialAddedToMyList += materialAdded;
 
-                _userDataManager.MaterialRemovedFromMyList +=
+                EventHandler<MyListEntryEventArgs> materialRemoved =
                     (sender, e) =>
                     {
                         if(e.MaterialID == item.ProductId)
@@ -120,12 +131,21 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
                             projectButton.Background = _context.GetDrawable(Resource.Drawable.project_button_off);
                         }
                     };
+                _userDataManager.MaterialRemovedFromMyList += materialRemoved;
             
-                _userDataManager.MyListCleared +=
+                EventHandler myListCleared =
                     delegate
                     {
                         projectButton.Background = _context.GetDrawable(Resource.Drawable.project_button_off);
                     };
+                _userDataManager.MyListCleared += myListCleared;
+
+                _rowHandlerRemovals[position] = () =>
+                {
+                    _userDataManager.MaterialAddedToMyList -= materialAdded;
+                    _userDataManager.MaterialRemovedFromMyList -= materialRemoved;
+                    _userDataManager.MyListCleared -= myListCleared;
+                };
 
                 if(item.ThumbnailData != null)
                 {
