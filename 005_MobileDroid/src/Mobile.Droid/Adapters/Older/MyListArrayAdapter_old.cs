@@ -112,13 +112,13 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Adapters
 
                 var dialog = builder.Create();
 
-                optionsLayout.FindViewById<TextView>(Resource.Id.OptionsUpdateQuantityText).Touch += delegate
+                optionsLayout.FindViewById<TextView>(Resource.Id.OptionsUpdateQuantityText).Click += delegate
                 {
                     dialog.Cancel();
                     UpdateQuantity(item.MaterialID, parent);
                 };
 
-                optionsLayout.FindViewById<TextView>(Resource.Id.OptionsRemoveText).Touch += delegate
+                optionsLayout.FindViewById<TextView>(Resource.Id.OptionsRemoveText).Click += delegate
                 {
                     dialog.Cancel();
                     RemoveMaterial(item.MaterialID);
