@@ -169,7 +169,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
         {
             if (_current == _home && _home.IsSuggestionsViewVisible) _home.CancelSearch();
             else if (_current == _browser && _browser.IsSuggestionsViewVisible) _browser.CancelSearch();
-            else if (_current == _conversion) _conversion.CancelSearch();
+            else if (_current == _conversion && _conversion.IsSuggestionsViewVisible) _conversion.CancelSearch();
             else if (_current == _shareList) _shareList.ConfirmCancelSend();
             else if (_current is OnboardingFragment onboarding) onboarding.Skip();
             else if (_backStack.Count > 0) GoBack();

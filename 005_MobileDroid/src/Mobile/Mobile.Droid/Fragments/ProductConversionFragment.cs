@@ -64,6 +64,8 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         public ConversionSearchResultItem SelectedProduct { get { return _selectedProduct; } }
 
+        public bool IsSuggestionsViewVisible { get { return _suggestionsLayout != null && _suggestionsLayout.Visibility == ViewStates.Visible; } }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             _conversionView = inflater.Inflate(Resource.Layout.FragmentProductConversion, container, false);
