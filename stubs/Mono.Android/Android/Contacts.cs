@@ -52,6 +52,8 @@ namespace Android.Provider
             public int GetColumnIndex(string columnName) => columnName == ContactsContract.CommonDataKinds.Email.InterfaceConsts.Data ? 0 : -1;
 
             public string GetString(int columnIndex) => _onRow && columnIndex == 0 ? _address : throw new InvalidOperationException("no column " + columnIndex + " on the current row");
+
+            public void Close() => _onRow = false;
         }
     }
 }

@@ -122,6 +122,8 @@ namespace Android.Database
         int GetColumnIndex(string columnName);
 
         string GetString(int columnIndex);
+
+        void Close();
     }
 
     public abstract class DataSetObserver : Java.Lang.Object

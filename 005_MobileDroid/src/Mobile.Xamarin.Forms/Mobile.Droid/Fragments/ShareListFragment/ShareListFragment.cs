@@ -147,6 +147,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                 cursor.MoveToFirst();
 
                 string email = cursor.GetString(cursor.GetColumnIndex(ContactsContract.CommonDataKinds.Email.InterfaceConsts.Data));
+                cursor.Close();
 
                 if (_toText.Text.Trim().Length > 0 && _toText.Text.Trim().Last() != ',')
                 {
