@@ -2,9 +2,9 @@ namespace LormeNix.BuilderProducts.Common.Units
 {
     public sealed class DensityCalculator : UnitCalculator
     {
-        public override int DefaultInputUnitIndex => 3;
+        public override int DefaultInputUnitIndex => (int)DensityUnit.lb_in3;
 
-        public override int DefaultDisplayUnitIndex => 3;
+        public override int DefaultDisplayUnitIndex => (int)DensityUnit.lb_in3;
 
         public override string[] UnitDisplayNames => Desnsity_Unit_Display_Names;
 

@@ -2,9 +2,9 @@ namespace LormeNix.BuilderProducts.Common.Units
 {
     public sealed class ForceCalculator : UnitCalculator
     {
-        public override int DefaultInputUnitIndex => 3;
+        public override int DefaultInputUnitIndex => (int)ForceUnit.lb;
 
-        public override int DefaultDisplayUnitIndex => 3;
+        public override int DefaultDisplayUnitIndex => (int)ForceUnit.lb;
 
         public override string[] UnitDisplayNames => Force_Unit_Display_Names;
 

@@ -2,9 +2,9 @@ namespace LormeNix.BuilderProducts.Common.Units
 {
     public sealed class ForcePerUnitLengthCalculator : UnitCalculator
     {
-        public override int DefaultInputUnitIndex => 5;
+        public override int DefaultInputUnitIndex => (int)ForcePerUnitLengthUnit.lb_in;
 
-        public override int DefaultDisplayUnitIndex => 5;
+        public override int DefaultDisplayUnitIndex => (int)ForcePerUnitLengthUnit.lb_in;
 
         public override string[] UnitDisplayNames => Force_Per_Unit_Length_Display_Names;
 
