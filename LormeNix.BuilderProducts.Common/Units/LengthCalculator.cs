@@ -243,14 +243,14 @@ namespace LormeNix.BuilderProducts.Common.Units {
                     }
 
                     // Fractional representation
-                    string wholeString = string.Empty;
-                    string numeratorString = string.Empty;
-                    string denorminatorString = string.Empty;
-                    string wholeNumber = string.Empty;
-                    decimal wholeDecimalNumber = new decimal();
-                    decimal decDenomValue = new decimal();
-                    decimal decWholeFraction = new decimal();
-                    decimal decNumerValue = new decimal();
+                    string strNumerator = string.Empty;
+                    string strDenominator = string.Empty;
+                    string strFeet = string.Empty;
+                    string strInches = string.Empty;
+                    decimal decNumeratorValue = new decimal();
+                    decimal decDenominatorValue = new decimal();
+                    decimal decInchesValue = new decimal();
+                    decimal decFeetValue = new decimal();
 
                     bool hasWhole = false;
                     bool hasSpace = false;
@@ -278,8 +278,8 @@ namespace LormeNix.BuilderProducts.Common.Units {
                         if (!hasDenorm && chrArr[i] == ' ') {
                             hasDenorm = true;
                             if (!hasSpace) {
-                                wholeNumber = denorminatorString;
-                                denorminatorString = string.Empty;
+                                strInches = strFeet;
+                                strFeet = string.Empty;
                             }
 
                             i++;
@@ -290,21 +290,21 @@ namespace LormeNix.BuilderProducts.Common.Units {
                             if (!hasDenorm) {
                                 if (hasSpace) {
                                     if (sngQuoteIdx != -1) {
-                                        wholeString = wholeNumber;
-                                        wholeNumber = "0";
+                                        strNumerator = strInches;
+                                        strInches = "0";
                                         hasDenorm = true;
                                     }
                                     else {
-                                        wholeString = wholeNumber;
-                                        wholeNumber = denorminatorString;
-                                        denorminatorString = string.Empty;
+                                        strNumerator = strInches;
+                                        strInches = strFeet;
+                                        strFeet = string.Empty;
                                         hasDenorm = true;
                                     }
                                 }
                                 else {
-                                    wholeString = denorminatorString;
-                                    denorminatorString = string.Empty;
-                                    wholeNumber = string.Empty;
+                                    strNumerator = strFeet;
+                                    strFeet = string.Empty;
+                                    strInches = string.Empty;
                                     hasSpace = true;
                                     hasDenorm = true;
                                 }
@@ -314,34 +314,34 @@ namespace LormeNix.BuilderProducts.Common.Units {
                         }
 
                         if (!hasSpace && !hasDenorm && !hasWhole) {
-                            denorminatorString += chrArr[i].ToString();
+                            strFeet += chrArr[i].ToString();
                         }
                         else if (hasSpace && !hasDenorm && !hasWhole) {
-                            wholeNumber += chrArr[i].ToString();
+                            strInches += chrArr[i].ToString();
                         }
                         else if ((hasSpace & hasDenorm) != false && !hasWhole) {
-                            wholeString += chrArr[i].ToString();
+                            strNumerator += chrArr[i].ToString();
                         }
                         else {
-                            numeratorString += chrArr[i].ToString();
+                            strDenominator += chrArr[i].ToString();
                         }
                     }
 
                     // Convert strings to decimal representation.
-                    if (denorminatorString != string.Empty) {
-                        decNumerValue = decimal.Parse(denorminatorString);
+                    if (strFeet != string.Empty) {
+                        decFeetValue = decimal.Parse(strFeet);
                     }
 
-                    if (wholeNumber != string.Empty) {
-                        decWholeFraction = decimal.Parse(wholeNumber);
+                    if (strInches != string.Empty) {
+                        decInchesValue = decimal.Parse(strInches);
                     }
 
-                    if (wholeString != string.Empty) {
-                        wholeDecimalNumber = decimal.Parse(wholeString);
+                    if (strNumerator != string.Empty) {
+                        decNumeratorValue = decimal.Parse(strNumerator);
                     }
 
-                    if (numeratorString != string.Empty) {
-                        decDenomValue = decimal.Parse(numeratorString);
+                    if (strDenominator != string.Empty) {
+                        decDenominatorValue = decimal.Parse(strDenominator);
                     }
 
                     // Set the label to what is should be.
@@ -351,7 +351,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
                     // Return a string that represents the decimal string that represents
                     // the 'mixed number' from the display representaion that was given
                     // to be parsed..
-                    return string.Format(feetString, ConvertToDecimalFeet(decNumerValue, decWholeFraction, wholeDecimalNumber, decDenomValue, negative));
+                    return string.Format(feetString, ConvertToDecimalFeet(decFeetValue, decInchesValue, decNumeratorValue, decDenominatorValue, negative));
                 }
 
                 if ((periodIdx != -1 && dblQuoteIdx == -1) && sngQuoteIdx == -1) {
