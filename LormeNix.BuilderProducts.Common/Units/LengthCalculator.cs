@@ -252,9 +252,9 @@ namespace LormeNix.BuilderProducts.Common.Units {
                     decimal decInchesValue = new decimal();
                     decimal decFeetValue = new decimal();
 
-                    bool hasWhole = false;
+                    bool hasSlash = false;
                     bool hasSpace = false;
-                    bool hasDenorm = false;
+                    bool hasFraction = false;
 
                     // '{//64}
                     if (numberIn.EndsWith("\"")) {
@@ -275,8 +275,8 @@ namespace LormeNix.BuilderProducts.Common.Units {
                             }
                         }
 
-                        if (!hasDenorm && chrArr[i] == ' ') {
-                            hasDenorm = true;
+                        if (!hasFraction && chrArr[i] == ' ') {
+                            hasFraction = true;
                             if (!hasSpace) {
                                 strInches = strFeet;
                                 strFeet = string.Empty;
@@ -286,19 +286,19 @@ namespace LormeNix.BuilderProducts.Common.Units {
                         }
 
                         if (chrArr[i] == '/') {
-                            hasWhole = true;
-                            if (!hasDenorm) {
+                            hasSlash = true;
+                            if (!hasFraction) {
                                 if (hasSpace) {
                                     if (sngQuoteIdx != -1) {
                                         strNumerator = strInches;
                                         strInches = "0";
-                                        hasDenorm = true;
+                                        hasFraction = true;
                                     }
                                     else {
                                         strNumerator = strInches;
                                         strInches = strFeet;
                                         strFeet = string.Empty;
-                                        hasDenorm = true;
+                                        hasFraction = true;
                                     }
                                 }
                                 else {
@@ -306,20 +306,20 @@ namespace LormeNix.BuilderProducts.Common.Units {
                                     strFeet = string.Empty;
                                     strInches = string.Empty;
                                     hasSpace = true;
-                                    hasDenorm = true;
+                                    hasFraction = true;
                                 }
                             }
 
                             i++;
                         }
 
-                        if (!hasSpace && !hasDenorm && !hasWhole) {
+                        if (!hasSpace && !hasFraction && !hasSlash) {
                             strFeet += chrArr[i].ToString();
                         }
-                        else if (hasSpace && !hasDenorm && !hasWhole) {
+                        else if (hasSpace && !hasFraction && !hasSlash) {
                             strInches += chrArr[i].ToString();
                         }
-                        else if ((hasSpace & hasDenorm) != false && !hasWhole) {
+                        else if ((hasSpace & hasFraction) != false && !hasSlash) {
                             strNumerator += chrArr[i].ToString();
                         }
                         else {
