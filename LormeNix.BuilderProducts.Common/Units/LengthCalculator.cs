@@ -575,24 +575,24 @@ namespace LormeNix.BuilderProducts.Common.Units {
             // Val will keep track of the remaining value of the number to convert. Essentially keeps track
             // of the decimal of a number after taking the digits to the left.
             bool wasNegative = false;
-            decimal inches = valueInInches / 12.0m;
+            decimal val = valueInInches / 12.0m;
 
-            if (inches < 0.0m) {
-                inches *= -1.0m;
+            if (val < 0.0m) {
+                val *= -1.0m;
                 wasNegative = true;
             }
 
             // Get the number of feet by finding the number to the left of the decimal.
-            decimal numFeet = Math.Floor(inches);
-            inches -= numFeet;
+            decimal numFeet = Math.Floor(val);
+            val -= numFeet;
 
             // Get the number of inches by finding the number to the left of the new decimal point.
-            decimal numInches = inches * 12.0m;
+            decimal numInches = val * 12.0m;
             numInches = (decimal)(int)numInches;
-            inches = inches * 12 - numInches;
+            val = val * 12 - numInches;
 
             // Get the number of sixteenths.
-            decimal numSixteenth = (decimal)(int)Math.Round(inches * 16.0m);
+            decimal numSixteenth = (decimal)(int)Math.Round(val * 16.0m);
             numSixteenth = (decimal)(int)numSixteenth;
 
             // This should really only happen if we rounded up from 15.5 sixteenths
