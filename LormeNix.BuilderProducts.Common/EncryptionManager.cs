@@ -50,12 +50,12 @@ namespace LormeNix.BuilderProducts.Common
                 key = derived.GetBytes(_keyBitSize / 8);
             }
 
-            byte[] encryptSalt;
-            byte[] encryptKey;
-            using (var encryptDerived = new Rfc2898DeriveBytes(password, _saltByteSize, _iterations))
+            byte[] authSalt;
+            byte[] authKey;
+            using (var authDerived = new Rfc2898DeriveBytes(password, _saltByteSize, _iterations))
             {
-                encryptSalt = encryptDerived.Salt;
-                encryptKey = encryptDerived.GetBytes(_keyBitSize / 8);
+                authSalt = authDerived.Salt;
+                authKey = authDerived.GetBytes(_keyBitSize / 8);
             }
 
             using (var cipher = new AesManaged())
@@ -80,12 +80,12 @@ namespace LormeNix.BuilderProducts.Common
                     cipherText = ms.ToArray();
                 }
 
-                using (var hmac = new HMACSHA256(encryptKey))
+                using (var hmac = new HMACSHA256(authKey))
                 using (var resultStream = new MemoryStream())
                 {
                     using (var binaryWriter = new BinaryWriter(resultStream))
                     {
-                        binaryWriter.Write(encryptSalt);
+                        binaryWriter.Write(authSalt);
                         binaryWriter.Write(deriveBytesSalt);
                         binaryWriter.Write(cipher.IV);
                         binaryWriter.Write(cipherText);
@@ -105,15 +105,15 @@ namespace LormeNix.BuilderProducts.Common
         {
             string returnValue = null;
 
-            byte[] encryptionSalt = message.Take(_saltByteSize).ToArray();
-            byte[] decryptionKey;
-            using (var rfc2898DeriveBytes = new Rfc2898DeriveBytes(password, encryptionSalt, _iterations))
+            byte[] authSalt = message.Take(_saltByteSize).ToArray();
+            byte[] authKey;
+            using (var rfc2898DeriveBytes = new Rfc2898DeriveBytes(password, authSalt, _iterations))
             {
-                decryptionKey = rfc2898DeriveBytes.GetBytes(_keyBitSize / 8);
+                authKey = rfc2898DeriveBytes.GetBytes(_keyBitSize / 8);
             }
 
             var authenticationSuccessful = false;
-            using (var hmac = new HMACSHA256(decryptionKey))
+            using (var hmac = new HMACSHA256(authKey))
             {
                 var hmacHashToTest = hmac.ComputeHash(message, 0, message.Length - hmac.HashSize / 8);
                 var knownHmac = message.Skip(message.Length - hmac.HashSize / 8).ToArray();
@@ -123,7 +123,7 @@ namespace LormeNix.BuilderProducts.Common
 
             if (authenticationSuccessful)
             {
-                byte[] decryptionSalt = message.Skip(encryptionSalt.Length).Take(_saltByteSize).ToArray();
+                byte[] decryptionSalt = message.Skip(authSalt.Length).Take(_saltByteSize).ToArray();
                 byte[] key;
                 using (var rfc2898DeriveBytes = new Rfc2898DeriveBytes(password, decryptionSalt, _iterations))
                 {
@@ -136,7 +136,7 @@ namespace LormeNix.BuilderProducts.Common
                     cipher.BlockSize = _blockBitSize;
                     cipher.Mode = CipherMode.CBC;
                     cipher.Padding = PaddingMode.PKCS7;
-                    cipher.IV = message.Skip(encryptionSalt.Length + decryptionSalt.Length).Take(_blockBitSize / 8).ToArray();
+                    cipher.IV = message.Skip(authSalt.Length + decryptionSalt.Length).Take(_blockBitSize / 8).ToArray();
 
                     using (var decryptor = cipher.CreateDecryptor(key, cipher.IV))
                     using (var ms = new MemoryStream())
@@ -144,8 +144,8 @@ namespace LormeNix.BuilderProducts.Common
                     {
                         using (var binaryWriter = new BinaryWriter(cs))
                         {
-                            var cipherTextOffset = encryptionSalt.Length + decryptionSalt.Length + cipher.IV.Length;
-                            var cipherTextBytes = message.Length - encryptionSalt.Length - decryptionSalt.Length - cipher.IV.Length - _hashByteSize;
+                            var cipherTextOffset = authSalt.Length + decryptionSalt.Length + cipher.IV.Length;
+                            var cipherTextBytes = message.Length - authSalt.Length - decryptionSalt.Length - cipher.IV.Length - _hashByteSize;
 
                             binaryWriter.Write(message, cipherTextOffset, cipherTextBytes);
                         }
