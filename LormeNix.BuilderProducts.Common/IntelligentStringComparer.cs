@@ -141,7 +141,7 @@ namespace LormeNix.BuilderProducts.Common
 
         private bool TryParseCurrency(string str, out decimal value)
         {
-            value = new decimal(0, 0, 0, false, 1);
+            value = 0.0m;
 
             var startNumber = str.IndexOfAny(_digits);
             var endNumber = str.LastIndexOfAny(_digits);

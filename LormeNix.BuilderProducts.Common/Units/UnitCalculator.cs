@@ -53,7 +53,7 @@ namespace LormeNix.BuilderProducts.Common.Units {
             if (numberIn.Contains("lbs"))
                 numberIn = numberIn.Replace("lbs", "lb");
             numberIn = numberIn.EndsWith(label) ? numberIn.Remove(numberIn.Length - label.Length) : numberIn.TrimEnd(label.Where(c => !char.IsDigit(c)).ToArray());
-            return numberIn.TrimEnd(Array.Empty<char>());
+            return numberIn.TrimEnd();
         }
     }
 }
