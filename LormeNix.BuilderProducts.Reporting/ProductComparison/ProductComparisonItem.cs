@@ -38,15 +38,13 @@ namespace LormeNix.BuilderProducts.Reporting.ProductComparison
 
 			foreach (FastenerScheduleCompareDTO scheduleComparison in dualSpecDTO.ScheduleComparisons)
 			{
-				var result2 = new ProductComparisonScheduleItem(scheduleComparison, materialSpeciesFilter, region);
-				_scheduleItems.Add(result2);
+				_scheduleItems.Add(new ProductComparisonScheduleItem(scheduleComparison, materialSpeciesFilter, region));
 			}
 
 			if (!_scheduleItems.Any())
 			{
 				FastenerScheduleCompareDTO fastenerScheduleCompareDTO = new FastenerScheduleCompareDTO(null, null, null, System.Linq.Enumerable.Empty<ScheduleLoadCompareDTO>());
-				ProductComparisonScheduleItem result3 = new ProductComparisonScheduleItem(fastenerScheduleCompareDTO, null, region);
-				_scheduleItems.Add(result3);
+				_scheduleItems.Add(new ProductComparisonScheduleItem(fastenerScheduleCompareDTO, null, region));
 			}
 		}
 
