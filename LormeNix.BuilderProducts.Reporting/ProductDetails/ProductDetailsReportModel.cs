@@ -69,9 +69,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductDetails
 				IEnumerable<ProductScheduleItem> productScheduleItems = _reportItemBuilder.GetProductSchedules(reportRequest.ProductId, reportRequest.Region, reportRequest.MaterialSpeciesFilter);
 				if (productScheduleItems != null)
 				{
-					int? materialLayersCount = null;
-
-					_productDetailsItem = new ProductDetailsItem(productDetails, image, productScheduleItems, materialLayersCount);
+					_productDetailsItem = new ProductDetailsItem(productDetails, image, productScheduleItems, id: null);
 				}
 			}
 
