@@ -84,9 +84,9 @@ namespace LormeNix.BuilderProducts.Reporting.ProductImages
             {
                 var dataRow = _dataSet.Tables[_productImagesDataTableName].NewRow();
                 string fastenerDetailsText = null;
-                ProductScheduleItem convertedScheduleItems = productImagesEntryItem.ScheduleItems.FirstOrDefault();
-                if (convertedScheduleItems != null)
-                    fastenerDetailsText = convertedScheduleItems.FastenerDetails.Replace(_delimiter, Environment.NewLine);
+                ProductScheduleItem firstScheduleItem = productImagesEntryItem.ScheduleItems.FirstOrDefault();
+                if (firstScheduleItem != null)
+                    fastenerDetailsText = firstScheduleItem.FastenerDetails.Replace(_delimiter, Environment.NewLine);
                 dataRow[_nameColumnName] = productImagesEntryItem.Name;
                 dataRow[_quantityColumnName] = productImagesEntryItem.Quantity.HasValue ? $"Quantity: {productImagesEntryItem.Quantity}" : null;
                 dataRow[_imageColumnName] = productImagesEntryItem.ImageUri;
