@@ -80,14 +80,14 @@ namespace LormeNix.BuilderProducts.Reporting.ProductSimilarity
 
                         if (productSchedules != null)
                         {
-                            var largeImageUri = string.Empty;
+                            var imageUri = string.Empty;
 
                             if (productImages != null && productImages.TryGetValue(productId, out var productImageDTO))
                             {
-                                largeImageUri = productImageDTO.MediumUri.AbsoluteUri;
+                                imageUri = productImageDTO.MediumUri.AbsoluteUri;
                             }
 
-                            reportDetails.Add(new ProductDetailsItem(productDetails, largeImageUri, productSchedules, index++));
+                            reportDetails.Add(new ProductDetailsItem(productDetails, imageUri, productSchedules, index++));
                         }
                     }
                 }
