@@ -21,7 +21,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductList
 		private static readonly string _containerQuantityColumnName = "ContainerQuantity";
 		private static readonly string _quantityColumnName = "Quantity";
 		private static readonly string _priceColumnName = "Price";
-		private static readonly string _subtotalQuantityColumnName = "Subtotal";
+		private static readonly string _subtotalColumnName = "Subtotal";
 		private static readonly string _upcEachColumnName = "UpcEach";
 		private static readonly string _upcContainerColumnName = "UpcContainer";
 		private static readonly string _commentColumnName = "Comment";
@@ -138,7 +138,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductList
 				newRow[_descriptionColumnName] = productListEntryDetail.Description;
 				newRow[_connectorGroupColumnName] = productListEntryDetail.ConnectorGroupName;
 				newRow[_quantityColumnName] = productListEntryDetail.Quantity;
-				newRow[_subtotalQuantityColumnName] = subtotal.ToString("C2");
+				newRow[_subtotalColumnName] = subtotal.ToString("C2");
 				newRow[_priceColumnName] = price.ToString("C2");
 				newRow[_containerQuantityColumnName] = productListEntryDetail.ContainerQuantity;
 				newRow[_upcEachColumnName] = productListEntryDetail.UpcEach;
