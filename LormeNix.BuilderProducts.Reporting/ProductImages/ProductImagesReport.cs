@@ -73,7 +73,7 @@ namespace LormeNix.BuilderProducts.Reporting.ProductImages
             if (_reportModel.ProductImagesEntryItems.Any())
                 PopulateProductImagesDataTable();
 
-            this._reportNameContinuedLabel.PrintOnPage += new PrintOnPageEventHandler(this.SetContinuedLabelVisibility);
+            _reportNameContinuedLabel.PrintOnPage += SetContinuedLabelVisibility;
         }
 
         public string ReportName => _reportNameLabel.Text;
