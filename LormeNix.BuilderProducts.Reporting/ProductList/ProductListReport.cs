@@ -159,11 +159,11 @@ namespace LormeNix.BuilderProducts.Reporting.ProductList
 
 			if (_reportModel.DisplayMsrp)
 			{
-				totalPrice = _reportModel.ProductListEntryDetailsItems.Sum(x => (decimal)x.Quantity * x.Msrp);
+				totalPrice = _reportModel.ProductListEntryDetailsItems.Sum(x => x.Quantity * x.Msrp);
 			}
 			else
 			{
-				totalPrice = _reportModel.ProductListEntryDetailsItems.Sum(x => (decimal)x.Quantity * x.Price.Value);
+				totalPrice = _reportModel.ProductListEntryDetailsItems.Sum(x => x.Quantity * x.Price.Value);
 			}
 
 			var newRow = _dataSet.Tables[_subtotalsTableName].NewRow();
