@@ -105,7 +105,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             }
         }
 
-        public Guid SelectedFeturedProductID
+        public Guid SelectedFeaturedProductID
         {
             get
             {
