@@ -55,7 +55,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid
             _receivedList = new ReceivedListFragment(DependencyResolver.Resolve<ReceivedListViewModel>(), _userDataManager);
 
             _home.ConnectorGroupSelected += (s, e) => { ShowTab(_browser); _browser.SelectGroup(_home.SelectedConnectorGroup); };
-            _home.ProductBrowserSelected += (s, e) => { _browser.SetInitalSearchText(((StringEventArgs)e).Value); ShowTab(_browser); };
+            _home.ProductBrowserSelected += (s, e) => { _browser.SetInitialSearchText(((StringEventArgs)e).Value); ShowTab(_browser); };
             _home.FeaturedProductSelected += (s, e) => ShowDetails(_home.SelectedFeaturedProductID);
             _home.RecentProductSelected += (s, e) => ShowDetails(_home.SelectedRecentProductId);
             _browser.ItemClicked += (s, e) => ShowDetails(_browser.SelectedProduct.ID);

@@ -318,7 +318,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             return false;
         }
 
-        public void SetInitalSearchText(string value)
+        public void SetInitialSearchText(string value)
         {
             _initalSearchText = value;
 
