@@ -59,7 +59,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
         private SearchResultProductItem _selectedProduct;
         private ProductSearchInputItem _searchInputItem;
 
-        private string _initalSearchText = string.Empty;
+        private string _initialSearchText = string.Empty;
 
         private TextView _refinementsBadge;
 
@@ -155,12 +155,12 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
         {
             base.OnHiddenChanged(hidden);
 
-            if (!hidden && !string.IsNullOrWhiteSpace(_initalSearchText))
+            if (!hidden && !string.IsNullOrWhiteSpace(_initialSearchText))
             {
-                if (_productBrowserViewModel.SearchTerm == null || !_productBrowserViewModel.SearchTerm.Equals(_initalSearchText, StringComparison.OrdinalIgnoreCase))
+                if (_productBrowserViewModel.SearchTerm == null || !_productBrowserViewModel.SearchTerm.Equals(_initialSearchText, StringComparison.OrdinalIgnoreCase))
                 {
-                    Search(_initalSearchText);
-                    _initalSearchText = string.Empty;
+                    Search(_initialSearchText);
+                    _initialSearchText = string.Empty;
                 }
             }
         }
@@ -239,10 +239,10 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
             SetupSubgroupOptions();
 
-            if (!string.IsNullOrWhiteSpace(_initalSearchText))
+            if (!string.IsNullOrWhiteSpace(_initialSearchText))
             {
-                _productBrowserViewModel.SearchTerm = _initalSearchText;
-                _initalSearchText = string.Empty;
+                _productBrowserViewModel.SearchTerm = _initialSearchText;
+                _initialSearchText = string.Empty;
             }
 
             return _browserView;
@@ -320,7 +320,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         public void SetInitialSearchText(string value)
         {
-            _initalSearchText = value;
+            _initialSearchText = value;
 
             var productSearchReqDTO = _productBrowserViewModel.GetCopyOfSearchRefinements();
             productSearchReqDTO.SelectedSearchTermType = SearchTermType.ProductNameOrReferenceName;
