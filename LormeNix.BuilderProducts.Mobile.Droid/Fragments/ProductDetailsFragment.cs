@@ -849,7 +849,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
 
         private ISpanned HtmlStringToSpan(string html)
         {
-            return HtmlCompat.FromHtml(html, 0);
+            return HtmlCompat.FromHtml(html, HtmlCompat.FromHtmlModeLegacy);
         }
 
         private void _speciesSpinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
