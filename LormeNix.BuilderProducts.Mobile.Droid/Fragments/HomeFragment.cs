@@ -236,7 +236,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                 InputMethodManager imm = (InputMethodManager)Activity?.GetSystemService(Context.InputMethodService);
                 if (imm != null && imm.IsAcceptingText)
                 {
-                    imm.HideSoftInputFromWindow(_searchText.WindowToken, 0);
+                    imm.HideSoftInputFromWindow(_searchText.WindowToken, HideSoftInputFlags.None);
                 }
 
                 _cancelSearch.Visibility = ViewStates.Gone;
@@ -529,7 +529,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             InputMethodManager imm = (InputMethodManager)Activity?.GetSystemService(Context.InputMethodService);
             if (imm != null && imm.IsAcceptingText)
             {
-                imm.HideSoftInputFromWindow(_searchText.WindowToken, 0);
+                imm.HideSoftInputFromWindow(_searchText.WindowToken, HideSoftInputFlags.None);
             }
 
             ProductBrowserSelected?.Invoke(this, new StringEventArgs(_searchText.Text));

@@ -161,7 +161,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                 var imm = (InputMethodManager)Activity?.GetSystemService(Context.InputMethodService);
                 if (imm != null && imm.IsAcceptingText)
                 {
-                    imm.HideSoftInputFromWindow(_searchText.WindowToken, 0);
+                    imm.HideSoftInputFromWindow(_searchText.WindowToken, HideSoftInputFlags.None);
                 }
 
                 _cancelSearch.Visibility = ViewStates.Gone;
@@ -208,7 +208,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             var imm = Activity?.GetSystemService(Context.InputMethodService) as InputMethodManager;
             if (imm != null && imm.IsAcceptingText)
             {
-                imm.HideSoftInputFromWindow(_searchText.WindowToken, 0);
+                imm.HideSoftInputFromWindow(_searchText.WindowToken, HideSoftInputFlags.None);
             }
 
             _cancelSearch.Visibility = ViewStates.Gone;
@@ -279,7 +279,7 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
                 var imm = (InputMethodManager)Activity?.GetSystemService(Context.InputMethodService);
                 if (imm != null && imm.IsAcceptingText)
                 {
-                    imm.HideSoftInputFromWindow(_searchText.WindowToken, 0);
+                    imm.HideSoftInputFromWindow(_searchText.WindowToken, HideSoftInputFlags.None);
                 }
             }
         }
