@@ -257,16 +257,16 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             {
                 _groupsLayout.RemoveView(_groupsLayout.GetChildAt(0));
             }
-            LinearLayout linearLayout1 = new LinearLayout(Context);
-            linearLayout1.Orientation = Orientation.Horizontal;
-            linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.PlatedTruss));
-            linearLayout1.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GlulamBeamConnectors));
-            _groupsLayout.AddView(linearLayout1, 0);
-            LinearLayout linearLayout2 = new LinearLayout(Context);
-            linearLayout2.Orientation = Orientation.Horizontal;
-            linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.Hangers));
-            linearLayout2.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GeneralHardware));
-            _groupsLayout.AddView(linearLayout2, 1);
+            LinearLayout firstRow = new LinearLayout(Context);
+            firstRow.Orientation = Orientation.Horizontal;
+            firstRow.AddView(CreateGroupTile(viewGroup, ConnectorGroup.PlatedTruss));
+            firstRow.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GlulamBeamConnectors));
+            _groupsLayout.AddView(firstRow, 0);
+            LinearLayout secondRow = new LinearLayout(Context);
+            secondRow.Orientation = Orientation.Horizontal;
+            secondRow.AddView(CreateGroupTile(viewGroup, ConnectorGroup.Hangers));
+            secondRow.AddView(CreateGroupTile(viewGroup, ConnectorGroup.GeneralHardware));
+            _groupsLayout.AddView(secondRow, 1);
         }
 
         private View CreateGroupTile(ViewGroup viewGroup, ConnectorGroup type)
