@@ -396,8 +396,8 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             {
                 int pageWidth = _featuredLayout.GetChildAt(4).Right / 5;
                 int position = ((_featuredScrollView.ScrollX / pageWidth) + 1) % 5;
-                var table = _featuredLayout.GetChildAt(position);
-                _featuredScrollView.SmoothScrollTo(table.Left, 0);
+                var tile = _featuredLayout.GetChildAt(position);
+                _featuredScrollView.SmoothScrollTo(tile.Left, 0);
             });
         }
 
