@@ -124,9 +124,9 @@ namespace LormeNix.BuilderProducts.Mobile.Droid.Fragments
             {
                 var addedToMyListCount = 0;
 
-                foreach (var listItem in _receivedListArrayAdapter.SelectedItemIDs)
+                foreach (var itemID in _receivedListArrayAdapter.SelectedItemIDs)
                 {
-                    var selectedListItem = _receivedListViewModel.ListItems.FirstOrDefault(x => x.MaterialID == listItem);
+                    var selectedListItem = _receivedListViewModel.ListItems.FirstOrDefault(x => x.MaterialID == itemID);
 
                     if(selectedListItem != null)
                     {
