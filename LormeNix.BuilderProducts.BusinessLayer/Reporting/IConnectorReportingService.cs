@@ -4,9 +4,9 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Reporting
     {
         ReportDTO GetProductDetailsReport(ProductDetailsReportRequestDTO productDetailsReportRequest);
 
-        ReportDTO GetProductSimilarityReport(ProductSimilarityReportRequestDTO productDetailsReportRequest);
+        ReportDTO GetProductSimilarityReport(ProductSimilarityReportRequestDTO productSimilarityReportRequest);
 
-        ReportDTO GetProductComparisonReport(ProductComparisonReportRequestDTO productDetailsReportRequest);
+        ReportDTO GetProductComparisonReport(ProductComparisonReportRequestDTO productComparisonReportRequest);
 
         ReportDTO GetProductListReport(ProductListReportRequestDTO productListReportRequest);
 
