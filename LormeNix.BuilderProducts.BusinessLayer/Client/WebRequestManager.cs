@@ -199,8 +199,8 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                             //if type is an enum, convert the enum to type int and then to a string
                             if (val.GetType().IsEnum)
                             {
-                                var val2 = Convert.ChangeType(val, Enum.GetUnderlyingType(val.GetType()));
-                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + ((val2 != null) ? Uri.EscapeDataString(val2.ToString()) : null));
+                                var underlyingValue = Convert.ChangeType(val, Enum.GetUnderlyingType(val.GetType()));
+                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + ((underlyingValue != null) ? Uri.EscapeDataString(underlyingValue.ToString()) : null));
                             }
                             else
                             {
