@@ -189,9 +189,9 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
                            add each value separately */
                         if ((val.GetType() != typeof(string)) && (val is IEnumerable lst))
                         {
-                            foreach (var _item in lst)
+                            foreach (var item in lst)
                             {
-                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + Uri.EscapeDataString(_item.ToString()));
+                                query = string.Join("&", query, propInfo.Name.ToLower() + "=" + Uri.EscapeDataString(item.ToString()));
                             }
                         }
                         else
