@@ -43,9 +43,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
             if (!TryGetCachedToken(authenticationRequest.ClientId, out string value))
             {
                 // Information for the built products product information services.
-                string serviceName = _serviceName;
-                string serviceVersion = _serviceVersion;
-                ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = serviceName, Version = serviceVersion });
+                ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = _serviceName, Version = _serviceVersion });
                 if (serviceInfo != null)
                 {
                     // Serialize the request. 
@@ -89,9 +87,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
             if (!_legacyApiKeys.TryGetValue(authenticationRequest.ClientId, out string value))
             {
                 // Information for the built products product information services.
-                string serviceName = _serviceName;
-                string serviceVersion = _serviceVersion;
-                ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = serviceName, Version = serviceVersion });
+                ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = _serviceName, Version = _serviceVersion });
                 if (serviceInfo != null)
                 {
                     // Serialize the request. 

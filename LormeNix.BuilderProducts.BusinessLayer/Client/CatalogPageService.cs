@@ -46,9 +46,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
             IEnumerable<CatalogPageDTO> results = null;
 
             // Information for the built products product information services.
-            string serviceName = _serviceName;
-            string serviceVersion = _serviceVersion;
-            ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = serviceName, Version = serviceVersion });
+            ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = _serviceName, Version = _serviceVersion });
             if (serviceInfo != null)
             {
                 // Get the API Access token.

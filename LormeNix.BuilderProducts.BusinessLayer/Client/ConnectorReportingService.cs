@@ -149,9 +149,7 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
             errorMessage = null;
 
             // Get the discovery service information.
-            string serviceName = _serviceName;
-            string serviceVersion = _serviceVersion;
-            ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = serviceName, Version = serviceVersion });
+            ServiceDTO serviceInfo = _discoveryService.GetServiceInformation(new ServiceInfoRequestDTO { Name = _serviceName, Version = _serviceVersion });
             if (serviceInfo != null)
             {
                 // Get the API Access token.
