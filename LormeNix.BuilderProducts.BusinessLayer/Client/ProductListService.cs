@@ -127,8 +127,8 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
 
                         if (response?.IsSuccessStatusCode == true)
                         {
-                            var searchResult = response.Content.ReadAsStringAsync().Result.Trim('\"');
-                            listResults.Add(JsonConvert.DeserializeObject<ProductListDTO>(searchResult));
+                            var listResultContent = response.Content.ReadAsStringAsync().Result.Trim('\"');
+                            listResults.Add(JsonConvert.DeserializeObject<ProductListDTO>(listResultContent));
                         }
                         else
                         {
