@@ -33,6 +33,6 @@ namespace LormeNix.BuilderProducts.BusinessLayer.Client
             int? maxRetries = null,
             int? timeoutInMilliseconds = null);
 
-        string CreateInputQuery<T>(T searchInputDTO);
+        string CreateInputQuery<T>(T inputDTO);
     }
 }
