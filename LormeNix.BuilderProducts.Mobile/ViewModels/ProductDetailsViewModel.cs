@@ -196,9 +196,9 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 					_catalogPages.Clear();
 					for (int i = 0; i < pages.Count(); i++)
 					{
-						var id = i < imageData.Count ? imageData[i] : new byte[] { };
+						var pageData = i < imageData.Count ? imageData[i] : new byte[] { };
 
-						_catalogPages.Add(new CatalogPageItem(pages.ElementAt(i), id));
+						_catalogPages.Add(new CatalogPageItem(pages.ElementAt(i), pageData));
 					}
 
 					CatalogPagesRetrieved?.Invoke(this, EventArgs.Empty);
@@ -225,9 +225,9 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 					_drawings.Clear();
 					for (int i = 0; i < drawings.Count(); i++)
 					{
-						var id = i < imageData.Count ? imageData[i] : new byte[] { };
+						var thumbnailData = i < imageData.Count ? imageData[i] : new byte[] { };
 
-						_drawings.Add(new DrawingItem(drawings.ElementAt(i), id));
+						_drawings.Add(new DrawingItem(drawings.ElementAt(i), thumbnailData));
 					}
 
 					DrawingsRetrieved?.Invoke(this, EventArgs.Empty);
