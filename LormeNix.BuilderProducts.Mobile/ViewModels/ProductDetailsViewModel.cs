@@ -303,9 +303,9 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 					ProductIds = new List<Guid> { _id }
 				};
 
-				var imageRequest = _productImageService.GetProductImages(mirrorImageRequest);
+				var productImages = _productImageService.GetProductImages(mirrorImageRequest);
 
-				images = imageRequest?.Select(x => _imageCache.GetImageData(x.LargeUri.AbsoluteUri, true)).ToList();
+				images = productImages?.Select(x => _imageCache.GetImageData(x.LargeUri.AbsoluteUri, true)).ToList();
 			}
 
 			return (details, images);
