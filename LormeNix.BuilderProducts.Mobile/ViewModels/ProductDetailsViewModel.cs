@@ -297,13 +297,13 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
 
 			if (details != null)
 			{
-				var mirrorImageRequest = new ProductImageRequestDTO
+				var imageRequest = new ProductImageRequestDTO
 				{
 					IncludeAllProductImages = true,
 					ProductIds = new List<Guid> { _id }
 				};
 
-				var productImages = _productImageService.GetProductImages(mirrorImageRequest);
+				var productImages = _productImageService.GetProductImages(imageRequest);
 
 				images = productImages?.Select(x => _imageCache.GetImageData(x.LargeUri.AbsoluteUri, true)).ToList();
 			}
