@@ -223,9 +223,9 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
                     {
                         RecentViewedEntryModel model = _userDataManager.RecentlyViewed.FirstOrDefault(x => x.ProductId == item.Id);
 
-                        byte[] medium = _imageCache.GetImageData(productImages?.FirstOrDefault(x => x.ProductId == item.Id)?.SmallUri?.AbsoluteUri, true);
+                        byte[] thumbnailData = _imageCache.GetImageData(productImages?.FirstOrDefault(x => x.ProductId == item.Id)?.SmallUri?.AbsoluteUri, true);
 
-                        myListItems.Add(new MyListItem(item, medium, 0, model?.ViewedDateTime ?? DateTime.Now));
+                        myListItems.Add(new MyListItem(item, thumbnailData, 0, model?.ViewedDateTime ?? DateTime.Now));
                     }
                 }
             }
