@@ -40,8 +40,8 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels.Items
       {
         if(!string.IsNullOrWhiteSpace(speciesName))
         {
-          bool any = item.WoodSpecies.Split(' ').Any(x => string.Equals(x, speciesName, StringComparison.OrdinalIgnoreCase));
-          if(!any)
+          bool matchesSpecies = item.WoodSpecies.Split(' ').Any(x => string.Equals(x, speciesName, StringComparison.OrdinalIgnoreCase));
+          if(!matchesSpecies)
           {
             continue;
           }
