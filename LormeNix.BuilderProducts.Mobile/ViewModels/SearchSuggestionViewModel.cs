@@ -100,7 +100,7 @@ namespace LormeNix.BuilderProducts.Mobile.ViewModels
             if (!_isSuggesting)
             {
                 _isSuggesting = true;
-                Task.Run(new Action(GetSuggestions)).ContinueWith(x => _isSuggesting = false);
+                Task.Run(GetSuggestions).ContinueWith(x => _isSuggesting = false);
             }
         }
 
