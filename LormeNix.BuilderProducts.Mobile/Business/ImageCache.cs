@@ -39,10 +39,7 @@ namespace LormeNix.BuilderProducts.Mobile.Business
                     using var response = _webRequestManager.Get(url, null, _maxRetries, (int)_timeout.TotalMilliseconds);
                     if (response != null && response.IsSuccessStatusCode)
                     {
-                        var dataTask = response.Content.ReadAsByteArrayAsync();
-                        {
-                            bytes = dataTask.Result;
-                        }
+                        bytes = response.Content.ReadAsByteArrayAsync().Result;
                     }
                 }
 
